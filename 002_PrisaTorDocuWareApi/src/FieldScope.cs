@@ -1,0 +1,16 @@
+using System.Runtime.Serialization;
+
+namespace PrisaTor.DocuWare.Api
+{
+	/// <summary>
+	/// The numbers are part of the data contract; changing them changes what stored values mean.
+	/// </summary>
+	[DataContract()]
+  public enum FieldScope
+  {
+		[EnumMember()]
+		User = 0,
+		[EnumMember()]
+		System = 1
+  }
+}
