@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using System.Xml.Serialization;
 
 namespace PrisaTor.DocuWare.Api
 {
@@ -11,6 +12,10 @@ namespace PrisaTor.DocuWare.Api
 		[EnumMember()]
 		User = 0,
 		[EnumMember()]
-		System = 1
+		System = 1,
+
+		// Other names of a cabinet's own (user) fields.
+		[XmlIgnore] Local = User,
+		[XmlIgnore] Cabinet = User
   }
 }

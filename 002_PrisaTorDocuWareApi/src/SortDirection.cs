@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using System.Xml.Serialization;
 
 namespace PrisaTor.DocuWare.Api
 {
@@ -16,6 +17,11 @@ namespace PrisaTor.DocuWare.Api
 		[EnumMember()]
 		Asc = 1,
 		[EnumMember()]
-		Desc = 2
+		Desc = 2,
+
+		// Other names of the same directions.
+		[XmlIgnore] None = Default,
+		[XmlIgnore] Ascending = Asc,
+		[XmlIgnore] Descending = Desc
 	}
 }

@@ -1,8 +1,6 @@
 using System;
-using NORSAREL.Logging.Helpers;
 using System.IO;
 using System.Diagnostics;
-using NORSAREL.Helpers;
 using System.Runtime.Serialization;
 
 namespace PrisaTor.Logging
@@ -163,7 +161,8 @@ namespace PrisaTor.Logging
         [EnumMember]
         Daily, 
         [EnumMember]
-        SizeLimit
+        SizeLimit,
+        Day = Daily
     }
 
     [DataContract]
@@ -190,6 +189,8 @@ namespace PrisaTor.Logging
         [EnumMember]
         File, 
         [EnumMember]
-        EventLog
+        EventLog,
+        [EnumMember]
+        OptionalParameter
     }
 }

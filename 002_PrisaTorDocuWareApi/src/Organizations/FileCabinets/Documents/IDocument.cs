@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.Serialization;
 using System.Threading.Tasks;
+using System.Xml.Serialization;
 
 namespace PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents
 {
@@ -20,7 +21,16 @@ namespace PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents
         [EnumMember]
         Zip = 1,
         [EnumMember]
-        PDF = 2
+        PDF = 2,
+        [EnumMember]
+        Document = 3,
+        [EnumMember]
+        Attachment = 4,
+
+        // Other names of the same download types.
+        [XmlIgnore] Default = Auto,
+        [XmlIgnore] Pdf = PDF,
+        [XmlIgnore] Native = Document
     }
 
     /// <summary>

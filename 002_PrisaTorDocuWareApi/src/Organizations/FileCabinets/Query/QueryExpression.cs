@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 
 namespace PrisaTor.DocuWare.Api.Organizations.FileCabinets.Query
 {
@@ -50,6 +51,8 @@ namespace PrisaTor.DocuWare.Api
 		[EnumMember()]
 		And = 0,
 		[EnumMember()]
-		Or = 1
+		Or = 1,
+		[XmlIgnore] AND = And,
+		[XmlIgnore] OR = Or
 	}
 }

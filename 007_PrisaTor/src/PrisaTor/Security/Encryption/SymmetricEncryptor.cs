@@ -175,7 +175,7 @@ namespace PrisaTor.Security.Encryption
                 while (padded.Length % 4 != 0) padded += "=";
                 cipherBytes = Convert.FromBase64String(padded);
 
-                var ss = Encoding.Default.GetString(cipherBytes).Split(char.Parse("."), StringSplitOptions.RemoveEmptyEntries);
+                var ss = Encoding.Default.GetString(cipherBytes).Split(new[] { char.Parse(".") }, StringSplitOptions.RemoveEmptyEntries);
                 if (ss.Length > 1)
                 {
                     bytSalt = System.Convert.FromBase64String(ss[0]);
