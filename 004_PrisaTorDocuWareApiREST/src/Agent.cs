@@ -10,10 +10,8 @@ using PrisaTor.DocuWare.Api.Organizations;
 using PrisaTor.DocuWare.Api.REST.Organizations;
 using PrisaTor.DocuWare.Api.REST.Security;
 using DocuWare.RestClient.Model;
-using PrisaTor.DocuWare.Api.REST.Exceptions;
 using PrisaTor.DocuWare.Api.Security;
 using PrisaTor.Logging;
-using PrisaTor.DocuWare.Api.Common;
 using PrisaTor.DocuWare.Api.REST.Extensions;
 
 namespace PrisaTor.DocuWare.Api.REST

@@ -66,10 +66,10 @@ namespace PrisaTor.DocuWare.Api.REST
         // A null SelectListExpression on the request throws here and surfaces as ApiException.
         switch (request.SelectListExpression.QueryOperation)
         {
-          case Organizations.FileCabinets.Query.QueryExpressionOperation.And:
+          case QueryExpressionOperation.And:
             sel.DialogExpression.Operation = global::DocuWare.Platform.ServerClient.DialogExpressionOperation.And;
             break;
-          case Organizations.FileCabinets.Query.QueryExpressionOperation.Or:
+          case QueryExpressionOperation.Or:
             sel.DialogExpression.Operation = global::DocuWare.Platform.ServerClient.DialogExpressionOperation.Or;
             break;
           // Any operation other than And or Or falls back to And, so unknown values narrow the

@@ -2,8 +2,6 @@ using DocuWare.Platform.ServerClient;
 using PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents;
 using PrisaTor.DocuWare.Api.Organizations.FileCabinets.Metadata;
 using PrisaTor.DocuWare.Api.Organizations.FileCabinets.Query;
-using PrisaTor.DocuWare.Api.REST.Organizations.Cabinets;
-using PrisaTor.DocuWare.Api.REST.Organizations.Cabinets.Documents;
 using PrisaTor.DocuWare.Api.Security;
 using PrisaTor.Logging;
 using System;
@@ -11,7 +9,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using File = PrisaTor.DocuWare.Api.REST.Organizations.Cabinets.Documents.File;
 
 namespace PrisaTor.DocuWare.Api.REST.Organizations.Baskets
 {
@@ -51,7 +48,7 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.Baskets
         public bool Default { get { if (_dwcab == null) return false; else return _dwcab.Default; } }
         public List<PrisaTor.DocuWare.Api.Organizations.FileCabinets.Metadata.ICabinetField> Fields { get { throw new NotImplementedException(); } }
         public bool Usable { get { if (_dwcab == null) return false; else return _dwcab.Usable; } }
-        public List<PrisaTor.DocuWare.Api.Organizations.FileCabinets.Security.Right> Rights { get { throw new NotImplementedException(); } }
+        public List<Right> Rights { get { throw new NotImplementedException(); } }
 
         #endregion Public Properties
 

@@ -10,8 +10,6 @@ using PrisaTor.DocuWare.Api.Organizations.FileCabinets;
 using PrisaTor.DocuWare.Api.Organizations.FileCabinets.Dialogs;
 using PrisaTor.DocuWare.Api.Organizations.FileCabinets.Metadata;
 using PrisaTor.DocuWare.Api.Organizations.FileCabinets.Query;
-using PrisaTor.DocuWare.Api.Organizations.Users;
-using PrisaTor.DocuWare.Api.REST.DialogTransferProcesses;
 using PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Metadata;
 using PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Query;
 using PrisaTor.Logging;

@@ -109,12 +109,12 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Query
             {
                 if (dwresult != null)
                 {
-                    // When the server says its total is exact (HasMore false), the second flag is
-                    // true only if fewer items are held than that total and a next link exists.
-                    // When the server says the total is only partial, the flag is always false.
+                    // When the server says more hits remain (HasMore true), the second flag is
+                    // true only if fewer items are held than the total and a next link exists.
+                    // When the server says none remain, the flag is always false.
                     // For example, a total of 120 with 50 items held and a next link gives (120,
                     // true).
-                    return new countplus(dwresult.Count.Value, (!dwresult.Count.HasMore) ? (Items.Count < dwresult.Count.Value) && HasMore : false);
+                    return new countplus(dwresult.Count.Value, (dwresult.Count.HasMore) ? (Items.Count < dwresult.Count.Value) && HasMore : false);
                 }
                 else
                 {
