@@ -43,5 +43,10 @@ namespace LorriTo.Process.Tasks.Pdf
         {
             this.BatesValue = value;
         }
+
+        public override string GetStampValue()
+        {
+            return this.BatesValue;
+        }
     }
 }

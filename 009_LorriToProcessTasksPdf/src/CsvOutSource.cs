@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 
 using LorriTo.Process.Tasks.Pdf.Logging;
 
+using PrisaTor.DocuWare.Api;
 using PrisaTor.DocuWare.Api.Organizations;
 using PrisaTor.DocuWare.Api.Organizations.FileCabinets.Metadata;
 using PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents;

@@ -154,7 +154,7 @@ namespace LorriTo.Process.Tasks.Pdf
         /// <returns></returns>
         private string FieldTypeToDWControlString(FieldType type)
         {
-            // Date and DateTime both map to "Date", and Decimal and Double both map to "Numeric".
+            // Date and DateTime both map to "Date", and Numeric, Decimal and Double map to "Numeric".
             // Any type not listed, text included, maps to "Text".
             switch (type)
             {
@@ -162,6 +162,7 @@ namespace LorriTo.Process.Tasks.Pdf
                     return "Date";
                 case FieldType.DateTime:
                     return "Date";
+                case FieldType.Numeric:
                 case FieldType.Decimal:
                     return "Numeric";
                 case FieldType.Keyword:

@@ -1,5 +1,4 @@
 using System;
-using PrisaTor.IPC.Logging;
 
 namespace LorriTo.Process.Tasks.Pdf
 {

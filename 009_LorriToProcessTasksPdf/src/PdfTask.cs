@@ -5,6 +5,7 @@ using LorriTo.Process.Tasks;
 using LorriTo.Process.Tasks.Pdf;
 using LorriTo.Process.Tasks.Pdf.Logging;
 using LorriTo.Process.Tasks.Pdf.Processors;
+using TraceLogger = LorriTo.Process.Tasks.Pdf.Logging.TraceLogger;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -46,7 +47,8 @@ namespace LorriTo.Process.Tasks.Pdf
 
             try
             {
-                int.TryParse(ConfigurationManager.AppSettings["PurgeLogAfterDays"], out LogPurge);
+                if (!int.TryParse(ConfigurationManager.AppSettings["PurgeLogAfterDays"], out LogPurge))
+                    LogPurge = 30;
             }
             catch (Exception)
             {
@@ -60,7 +62,7 @@ namespace LorriTo.Process.Tasks.Pdf
             internaltoken = new CancellationTokenSource();
             this.Configuration = e;
 
-            // One log file per job, named after the job name passed through FileNameValidation. It
+            // One log file per job, named after the job name passed through MakeValidFileName. It
             // rotates daily and rotated files are purged after LogPurge days, under the common
             // application data folder.
             Log = new RotatingFileLogger()
@@ -73,7 +75,7 @@ namespace LorriTo.Process.Tasks.Pdf
                     AutoPurgeRotated = true,
                     PurgeRotatedAfterXDays = LogPurge,
                     LogMethod = PreferredLogMethod.OptionalParameter,
-                    LogName = $"{FileNameValidation.Validate(e.Name)}.log",
+                    LogName = $"{FileNameCreator.MakeValidFileName(e.Name)}.log",
                     LogBasePath = $@"{Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)}\DwAddOns\Process Server\Logs\"
                 }
             };
@@ -220,9 +222,11 @@ namespace LorriTo.Process.Tasks.Pdf
                             OnCompletion?.Invoke(new TaskCompletionEventArgs(this, TaskCompletionStatus.Failure));
                         }
                     }
-                    catch (OutOfMemoryException)
+                    catch (OutOfMemoryException e)
                     {
                         GC.Collect();
+
+                        OnCompletion?.Invoke(new TaskCompletionEventArgs(this, TaskCompletionStatus.Failure, e));
                     }
                     catch (OperationCanceledException e)
                     {

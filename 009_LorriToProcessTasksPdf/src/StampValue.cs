@@ -35,6 +35,14 @@ namespace LorriTo.Process.Tasks.Pdf
         public string ValueSeparator { get; set; }
 
         #endregion
+
+        /// <summary>
+        /// The field's label part of the stamp: the name and separator, or nothing.
+        /// </summary>
+        public override string GetStampValue()
+        {
+            return this.IncludeFieldName ? this.FieldDbName + this.ValueSeparator : string.Empty;
+        }
     }
 
     #endregion
@@ -84,6 +92,11 @@ namespace LorriTo.Process.Tasks.Pdf
         public PredefinedStampValue()
             : base(StampValueDataType.PredefinedEntry)
         {
+        }
+
+        public override string GetStampValue()
+        {
+            return string.Empty;
         }
     }
 

@@ -19,6 +19,8 @@ namespace LorriTo.Process.Tasks.Pdf
     [KnownType(typeof(PrinterTarget))]
     [XmlInclude(typeof(FtpTarget))]
     [KnownType(typeof(FtpTarget))]
+    [XmlInclude(typeof(CreateUrlTarget))]
+    [KnownType(typeof(CreateUrlTarget))]
     public abstract class TargetBase
     {
         #region TargetProperties        

@@ -336,6 +336,12 @@ namespace DocuWare.Platform.ServerClient
 
     public class DocumentIndexFields { public List<DocumentIndexField> Field { get; set; } }
 
+    public class DocumentIndexFieldKeywords
+    {
+        public List<string> Keyword { get; set; } = new List<string>();
+        public override string ToString() => string.Join(", ", Keyword);
+    }
+
     public class DocumentIndexField
     {
         public string FieldName { get; set; }

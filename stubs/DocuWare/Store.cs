@@ -188,7 +188,8 @@ namespace DocuWare.Platform.ServerClient
                 CreatedAtSpecified = true, LastModified = File.GetLastWriteTime(file), LastModifiedSpecified = true,
                 Fields = cab.Fields.Select(f =>
                 {
-                    var v = Typed((string)x.Elements("Field").FirstOrDefault(e => (string)e.Attribute("Name") == f.DBFieldName), f);
+                    var all = x.Elements("Field").Where(e => (string)e.Attribute("Name") == f.DBFieldName).Select(e => (string)e).ToList();
+                    var v = f.DWFieldType != DWFieldType.Keywords ? Typed(all.FirstOrDefault(), f) : all.Count == 0 ? null : new DocumentIndexFieldKeywords { Keyword = all };
                     return new DocumentIndexField { FieldName = f.DBFieldName, FieldLabel = f.DisplayName, Item = v, IsNull = v == null, ItemElementName = ItemType(f) };
                 }).ToList(),
                 Sections = SectionFiles(cabinetId, id, x).Select(s => new Section
@@ -234,7 +235,8 @@ namespace DocuWare.Platform.ServerClient
                 var from = Typed(c.Value[0], f); var to = Typed(c.Value[1], f);
                 return (from == null || Compare(v, from) >= 0) && (to == null || Compare(v, to) <= 0);
             }
-            return c.Value.Where(s => !string.IsNullOrEmpty(s)).Any(s => s.IndexOfAny(new[] { '*', '?' }) >= 0 ? Like(Format(v), s) : Compare(v, Typed(s, f)) == 0);
+            var values = v is DocumentIndexFieldKeywords k ? k.Keyword.Cast<object>() : new[] { v };
+            return values.Any(val => c.Value.Where(s => !string.IsNullOrEmpty(s)).Any(s => s.IndexOfAny(new[] { '*', '?' }) >= 0 ? Like(Format(val), s) : Compare(val, Typed(s, f)) == 0));
         }
 
         internal DocumentsQueryResult Block(string cabinetId, List<int> hits, int start, int size, DateTime stamp)
@@ -282,8 +284,9 @@ namespace DocuWare.Platform.ServerClient
             {
                 var cf = cab.Fields.FirstOrDefault(c => c.DBFieldName == f.FieldName) ?? throw Refuse(HttpStatusCode.BadRequest, $"No field {f.FieldName}");
                 x.Elements("Field").Where(e => (string)e.Attribute("Name") == f.FieldName).Remove();
-                var v = f.IsNull ? null : Typed(Format(f.Item), cf);
-                if (v != null) x.Add(new XElement("Field", new XAttribute("Name", f.FieldName), Format(v)));
+                var values = f.IsNull ? new object[0] : f.Item is DocumentIndexFieldKeywords k ? k.Keyword.ToArray() : new[] { Typed(Format(f.Item), cf) };
+                foreach (var v in values.Where(v => v != null))
+                    x.Add(new XElement("Field", new XAttribute("Name", f.FieldName), Format(v)));
             }
             x.Save(file);
             return new DocumentIndexFields { Field = Load(cabinetId, id).Fields };

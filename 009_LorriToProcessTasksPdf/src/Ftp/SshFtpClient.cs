@@ -145,9 +145,9 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
 
                         }
 
-                        UsedNames.Add(results.FileName + docnum + pagenum + "." + extension);
+                        UsedNames.Add(DirectoryPath + "/" + results.FileName + docnum + pagenum + "." + extension);
                         if (indexext != null)
-                            UsedNames.Add(results.FileName + docnum + pagenum + "." + indexext);
+                            UsedNames.Add(DirectoryPath + "/" + results.FileName + docnum + pagenum + "." + indexext);
                     }
 
                     results.Succeeded = true;

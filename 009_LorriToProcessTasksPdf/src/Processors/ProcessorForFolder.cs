@@ -4,6 +4,7 @@ using PrisaTor.DocuWare.Api;
 using PrisaTor.IPC.Tasks;
 using LorriTo.Process.Tasks.Pdf.Logging;
 using LorriTo.Process.Tasks.Pdf.Rendering.PdfEngine;
+using LorriTo.Process.Tasks.Pdf.FileSystem;
 using LorriTo.Process.Tasks.Pdf.Service.Workflow;
 using System;
 using System.Collections.Generic;

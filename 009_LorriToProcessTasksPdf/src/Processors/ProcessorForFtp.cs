@@ -12,6 +12,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Xml;
 using PrisaTor.DocuWare.Api;
+using PrisaTor.Security.Pgp;
 using PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents;
 using PrisaTor.DocuWare.Api.Organizations.FileCabinets.Metadata;
 
@@ -244,6 +245,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 
 														string filename = null;
 														string filenameidx = null;
+														string pgpext = target.EncryptWithPGP ? target.PGPExtension : "";
 														// Despite its name, locked marks a failed row. It is
 														// set after a release and tells the finally to
 														// delete the partly uploaded remote files.
@@ -288,11 +290,11 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 																	string name = await CreateUniqueFileName(doc, idx + 1, filedownloadext, idxfileext, ftpClient);
 
 
-																	filename = name;
+																	filename = $"{name}.{filedownloadext}{pgpext}";
 																	filenameidx = null;
 																	if (target?.OutPutIndexFile?.Enabled == true)
 																	{
-																		filenameidx = name;
+																		filenameidx = $"{name}.{idxfileext}{pgpext}";
 																	}
 
 																	TraceLogger.Debug($"{DateTime.Now.ToString("MM/dd/yyy hh:mmtt zz")} - FTP uploading docid [{doc.Id}] - [{filename}] for [{Configuration.Name}]");
@@ -303,11 +305,11 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 																	// name. The index file gets the same suffix.
 																	if (target.SplitClippedToDocs && doc.Sections.Count > 1)
 																	{
-																		await UploadDocument(doc, filedownloadinfo, $"{filename}_doc{(idx + 1)}", filedownloadext, $"{filenameidx}_doc{(idx + 1)}", idxfileext, ftpClient);
+																		await UploadDocument(doc, filedownloadinfo, $"{name}_doc{(idx + 1)}", filedownloadext, $"{name}_doc{(idx + 1)}", idxfileext, ftpClient);
 																	}
 																	else
 																	{
-																		await UploadDocument(doc, filedownloadinfo, filename, filedownloadext, filenameidx, idxfileext, ftpClient);
+																		await UploadDocument(doc, filedownloadinfo, name, filedownloadext, name, idxfileext, ftpClient);
 																	}
 
 
@@ -463,7 +465,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 															// Only the latest file names are known here. With
 															// several sections or pages, files uploaded earlier
 															// stay on the server. Cleanup uses the names without
-															// page suffix, extension or PGP extension.
+															// section or page suffix.
 															if (locked)
 															{
 																//exception occured remove bad file

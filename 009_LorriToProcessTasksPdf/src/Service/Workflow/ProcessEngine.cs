@@ -5,6 +5,7 @@ using PrisaTor.Logging;
 using LorriTo.Process.Tasks.Pdf.Concrete;
 using LorriTo.Process.Tasks.Pdf.Contracts;
 using LorriTo.Process.Tasks.Pdf.Logging;
+using TraceLogger = LorriTo.Process.Tasks.Pdf.Logging.TraceLogger;
 using LorriTo.Process.Tasks.Pdf.Scheduling;
 using System;
 using System.Collections.Generic;
