@@ -126,6 +126,7 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
         [DataMember]
         public ScheduleTimezone Timezone { get; set; }
 
+        [DataMember]
         public abstract bool IsRecurring { get; set; }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using PrisaTor.Applications;
 using PrisaTor.DocuWare.Api;
-using PrisaTor.DocuWare.Api.Resources;
 using PrisaTor.Logging;
 using LorriTo.Process.Tasks.Pdf.Concrete;
 using LorriTo.Process.Tasks.Pdf.Contracts;
@@ -89,7 +88,7 @@ namespace LorriTo.Process.Tasks.Pdf.Service.Workflow
 
 				foreach (var itm in this.configs.Configurations)
 				{
-					if (itm.IsEnabled && itm.Scheduled.Enabled)
+					if (itm.IsEnabled && itm.Scheduled?.Enabled == true)
 					{
 						// Trigger events are matched back to a configuration by this Id in
 						// Scheduled_OnScheduleTriggered.
@@ -131,7 +130,7 @@ namespace LorriTo.Process.Tasks.Pdf.Service.Workflow
 							{
 								// Same condition as in StartProcessEngine, so the handlers removed
 								// here are the ones that were added there.
-								if (itm.IsEnabled && itm.Scheduled.Enabled)
+								if (itm.IsEnabled && itm.Scheduled?.Enabled == true)
 								{
 									itm.Scheduled.OnScheduleStatusUpdate -= this.Scheduled_OnScheduleStatusUpdate;
 									itm.Scheduled.OnScheduleTriggered -= this.Scheduled_OnScheduleTriggered;
@@ -969,7 +968,7 @@ namespace LorriTo.Process.Tasks.Pdf.Service.Workflow
 						// until all 6 are done.
 						if (this.CurrentlyProcessing.Count > 5)
 						{
-							t = this.CurrentlyProcessing.Select(m => m.RunningTask).ToArray();
+							t = this.CurrentlyProcessing.Select(m => m.ProcessingPdfTask.RunningTask).ToArray();
 						}
 					}
 				}
