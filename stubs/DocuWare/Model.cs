@@ -149,6 +149,8 @@ namespace DocuWare.Platform.ServerClient
         public Task<DeserializedHttpResponse<Document>> PostToDocumentsRelationForDocumentAsync(Document document) =>
             Store.Run(() => Store.Create(Id, document.Fields));
 
+        public Task<DeserializedHttpResponse<Document>> GetDocumentFromDocumentsRelationAsync(int id) => Store.Run(() => Store.Load(Id, id));
+
         /// <summary>Distinct values of a field (of the documents the dialog expression finds, if any).</summary>
         public Task<DeserializedHttpResponse<SelectListResult>> PostToSelectListRelationForSelectListResultAsync(SelectListExpression expression) =>
             Store.Run(() => Store.SelectList(Id, expression));
@@ -371,11 +373,15 @@ namespace DocuWare.Platform.ServerClient
         public Task<DeserializedHttpResponse<Section>> GetSectionFromSelfRelationAsync() =>
             Store.Run(() => Store.Load(CabinetId, DocumentId).Sections.First(s => s.Id == Id));
         public Task<DeserializedHttpResponse<Stream>> PostToFileDownloadRelationForStreamAsync(FileDownload request) => Store.RunDownload(() => Store.Download(CabinetId, DocumentId, Id));
+        public Task<DeserializedHttpResponse<DocumentTextshot>> GetDocumentTextshotFromTextshotRelationAsync() => Store.Run(() => Store.Textshot(CabinetId, DocumentId, Id));
 
         /// <summary>Appends a chunk to the section's content.</summary>
         public Task<DeserializedHttpResponse<Section>> PostToChunkRelationForSectionAsync(IFileUploadInfo chunk) =>
             Store.Run(() => Store.AddSection(CabinetId, DocumentId, Store.Read(chunk), null, null, FileMode.Append, Id));
     }
+
+    /// <summary>The full text of a section, page by page.</summary>
+    public class DocumentTextshot { public List<string> Pages { get; internal set; } }
 
     public class Page
     {

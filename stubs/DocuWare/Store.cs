@@ -324,6 +324,13 @@ namespace DocuWare.Platform.ServerClient
             }
         }
 
+        /// <summary>A section's text: the .txt file of the section file's name beside it (pages split at form feeds), else none.</summary>
+        internal DocumentTextshot Textshot(string cabinetId, int id, string sectionId)
+        {
+            var txt = Path.ChangeExtension(SectionFiles(cabinetId, id, Index(cabinetId, id).x).First(s => s.Id == sectionId).File, ".txt");
+            return new DocumentTextshot { Pages = File.Exists(txt) ? File.ReadAllText(txt).Split('\f').ToList() : new List<string>() };
+        }
+
         /// <summary>The stored bytes of one section, or of the only section, or a zip of all sections.</summary>
         internal HttpContent Download(string cabinetId, int id, string sectionId)
         {

@@ -15,5 +15,13 @@ namespace PrisaTor.DocuWare.Api.REST.Extensions
               Replace("\\?", ".") + "$";
             return Regex.IsMatch(source, pattern, ignorecase ? RegexOptions.IgnoreCase : RegexOptions.None);
         }
+
+        /// <summary>
+        /// string.IsNullOrWhiteSpace as an extension.
+        /// </summary>
+        public static bool IsNullOrWhiteSpace(this string source)
+        {
+            return string.IsNullOrWhiteSpace(source);
+        }
     }//cls
 }//ns

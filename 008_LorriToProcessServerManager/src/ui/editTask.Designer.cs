@@ -29,10 +29,10 @@ namespace LorriTo.Process.Server.Manager.ui
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(editTask));
-            MinoZa.DevNet.Utils.UI.Listviews.MenuListButton menuListButton1 = new MinoZa.DevNet.Utils.UI.Listviews.MenuListButton();
-            MinoZa.DevNet.Utils.UI.Listviews.MenuListButton menuListButton2 = new MinoZa.DevNet.Utils.UI.Listviews.MenuListButton();
-            MinoZa.DevNet.Utils.UI.Listviews.MenuListButton menuListButton3 = new MinoZa.DevNet.Utils.UI.Listviews.MenuListButton();
-            MinoZa.DevNet.Utils.UI.Listviews.MenuListButton menuListButton4 = new MinoZa.DevNet.Utils.UI.Listviews.MenuListButton();
+            JHInc.DevNet.Utils.UI.Listviews.MenuListButton menuListButton1 = new JHInc.DevNet.Utils.UI.Listviews.MenuListButton();
+            JHInc.DevNet.Utils.UI.Listviews.MenuListButton menuListButton2 = new JHInc.DevNet.Utils.UI.Listviews.MenuListButton();
+            JHInc.DevNet.Utils.UI.Listviews.MenuListButton menuListButton3 = new JHInc.DevNet.Utils.UI.Listviews.MenuListButton();
+            JHInc.DevNet.Utils.UI.Listviews.MenuListButton menuListButton4 = new JHInc.DevNet.Utils.UI.Listviews.MenuListButton();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.pnlTarget = new System.Windows.Forms.Panel();
             this.targetControl1 = new LorriTo.Process.Tasks.Pdf.UI.TargetControl();
@@ -51,7 +51,7 @@ namespace LorriTo.Process.Server.Manager.ui
             this.schedulerControl1 = new LorriTo.Process.Tasks.Pdf.UI.SchedulerControl();
             this.label14 = new System.Windows.Forms.Label();
             this.label16 = new System.Windows.Forms.Label();
-            this.menuGridButtons1 = new MinoZa.DevNet.Utils.UI.Listviews.MenuGridButtons();
+            this.menuGridButtons1 = new JHInc.DevNet.Utils.UI.Listviews.MenuGridButtons();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
             this.splitContainer1.Panel1.SuspendLayout();
             this.splitContainer1.Panel2.SuspendLayout();
@@ -243,7 +243,7 @@ namespace LorriTo.Process.Server.Manager.ui
             this.menuGridButtons1.Name = "menuGridButtons1";
             this.menuGridButtons1.StackButtons = true;
             this.menuGridButtons1.TextAlignment = System.Drawing.ContentAlignment.MiddleCenter;
-            this.menuGridButtons1.ListButtonChanged += new System.EventHandler<MinoZa.DevNet.Utils.UI.Listviews.SelectedListButtonChanged>(this.menuGridButtons1_ListButtonChanged);
+            this.menuGridButtons1.ListButtonChanged += new System.EventHandler<JHInc.DevNet.Utils.UI.Listviews.SelectedListButtonChanged>(this.menuGridButtons1_ListButtonChanged);
             // 
             // editTask
             // 
@@ -268,7 +268,7 @@ namespace LorriTo.Process.Server.Manager.ui
         #endregion
 
         private System.Windows.Forms.SplitContainer splitContainer1;
-        private MinoZa.DevNet.Utils.UI.Listviews.MenuGridButtons menuGridButtons1;
+        private JHInc.DevNet.Utils.UI.Listviews.MenuGridButtons menuGridButtons1;
         private System.Windows.Forms.Panel pnlConnection;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.ComboBox cmbConnections;

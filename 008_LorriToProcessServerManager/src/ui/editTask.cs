@@ -169,7 +169,7 @@ namespace LorriTo.Process.Server.Manager.ui
 			}
 		}
 
-		private void menuGridButtons1_ListButtonChanged(object sender, MinoZa.DevNet.Utils.UI.Listviews.SelectedListButtonChanged e)
+		private void menuGridButtons1_ListButtonChanged(object sender, JHInc.DevNet.Utils.UI.Listviews.SelectedListButtonChanged e)
 		{
 			try
 			{

@@ -6,6 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using DocuWare.Platform.ServerClient;
 using DocuWare.Services.Http;
+using LorriTo.Accomplice.RESTAgent.Organizations.FileCabinets.Metadata;
 using PrisaTor.DocuWare.Api.customs;
 using PrisaTor.DocuWare.Api.Organizations.FileCabinets;
 using PrisaTor.DocuWare.Api.Organizations.FileCabinets.Dialogs;
@@ -143,22 +144,53 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Dialogs
 
         public bool GetDocumentHasFullTextHit(long docid, string fulltextsearch)
         {
-            throw new NotImplementedException();
+            return Task.Run(async () => await GetDocumentHasFullTextHitAsync(docid, fulltextsearch)).GetAwaiter().GetResult();
         }
 
-        public Task<bool> GetDocumentHasFullTextHitAsync(long docid, string fulltextsearch)
+        /// <summary>
+        /// Matches the document's full text (pages joined by spaces) against the wildcard pattern, ignoring case.
+        /// </summary>
+        public async Task<bool> GetDocumentHasFullTextHitAsync(long docid, string fulltextsearch)
         {
-            throw new NotImplementedException();
+            return (await GetDocumentFullTextShotAsync(docid)).DocumentHasFullTextHit(fulltextsearch);
         }
 
         public IDocumentTextContent GetDocumentFullTextShot(long docid)
         {
-            throw new NotImplementedException();
+            return Task.Run(async () => await GetDocumentFullTextShotAsync(docid)).GetAwaiter().GetResult();
         }
 
-        public Task<IDocumentTextContent> GetDocumentFullTextShotAsync(long docid)
+        /// <summary>
+        /// The text of the cabinet's document docid: one section per document section, one page per page.
+        /// </summary>
+        public async Task<IDocumentTextContent> GetDocumentFullTextShotAsync(long docid)
         {
-            throw new NotImplementedException();
+            try
+            {
+                DeserializedHttpResponse<Document> rsp = await Cabinet._dwcab.GetDocumentFromDocumentsRelationAsync((int)docid);
+                if (!rsp.IsSuccessStatusCode)
+                {
+                    throw new ApiException("Unable to retrieve document " + docid + ". statuscode: [" + rsp.StatusCode + "]");
+                }
+                documenttextcontent text = new documenttextcontent();
+                foreach (Section section in rsp.Content.Sections)
+                {
+                    DeserializedHttpResponse<DocumentTextshot> shot = await section.GetDocumentTextshotFromTextshotRelationAsync();
+                    if (!shot.IsSuccessStatusCode)
+                    {
+                        throw new ApiException("Unable to retrieve the text of document " + docid + ". statuscode: [" + shot.StatusCode + "]");
+                    }
+                    sectiontextcontent sectiontext = new sectiontextcontent();
+                    sectiontext.Pages.AddRange(shot.Content.Pages.Select(m => (IPageTextContent)new pagetextcontent(m)));
+                    text.Sections.Add(sectiontext);
+                }
+                return text;
+            }
+            catch (Exception ex)
+            {
+                Error(ex);
+                throw new ApiException(ex.Message);
+            }
         }
 
         public IDialog GetAssignedDialog()

@@ -1,15 +1,10 @@
 using DocuWare.Platform.ServerClient;
-using DocuWare.Platform.ServerClient.Administration;
 using DocuWare.RestClient.Model;
 using PrisaTor.DocuWare.Api.Organizations.FileCabinets;
 using PrisaTor.DocuWare.Api.Organizations;
 using PrisaTor.DocuWare.Api.REST.Extensions;
 using static System.Net.Mime.MediaTypeNames;
-using PrisaTor.DocuWare.Api.REST.ComponentModel;
 using PrisaTor.DocuWare.Api.Organizations.FileCabinets.Metadata;
-using PrisaTor.DocuWare.Api.Organizations.FileCabinets.Translations;
-using PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Translations;
-using PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Searches.FullText;
 using PrisaTor.Logging;
 
 namespace LorriTo.Accomplice.RESTAgent.Organizations.FileCabinets.Metadata
