@@ -41,6 +41,8 @@ namespace LorriTo.Process.Server.Manager
         static object ControlLock = new object();
         SortDirection _sort = SortDirection.None;
         CancellationTokenSource _taskTokenSource = new CancellationTokenSource();
+        // Callbacks arrive on the thread pool: one refresh at a time, so lists are not filled twice or stale.
+        readonly SemaphoreSlim _refresh = new SemaphoreSlim(1);
 
         public frmMain()
         {
@@ -378,6 +380,7 @@ namespace LorriTo.Process.Server.Manager
         /// </summary>
         async Task TryGetConfigurations()
         {
+            await _refresh.WaitAsync();
             try
             {
                 ClearConfigurations();
@@ -426,6 +429,7 @@ namespace LorriTo.Process.Server.Manager
             {
                 TraceLogger.Error(ex);
             }
+            finally { _refresh.Release(); }
         }
 
         void SetConnectingStatusText(string status)
@@ -942,11 +946,11 @@ namespace LorriTo.Process.Server.Manager
                         try
                         {
                             c = frm.Connection;
-                            Client.SetConnectionIfValid(c);
                             ClearConfigurations();
                             // No wait loop follows, so the list is refilled only by
                             // Client_OnConfigurations or a manual refresh.
                             Configurations = null;//force an update after configuration change is saved
+                            Client.SetConnectionIfValid(c);
                         }
                         catch (Exception ex)
                         {
@@ -978,11 +982,11 @@ namespace LorriTo.Process.Server.Manager
                     PdfTaskConfiguration c = frm.CurrentConfiguration;
                     if ((Client != null) && (!Client.IsDisposed))
                     {
-                        Client.SaveConfiguration(c);
                         ClearConfigurations();
                         // As in btnAddConnection_Click, the list stays empty until
                         // Client_OnConfigurations or a refresh refills it.
                         this.Configurations = null; //force an update
+                        Client.SaveConfiguration(c);
                     }
                 }
             }

@@ -16,12 +16,13 @@ namespace LorriTo.Process.Tasks.Extensions
         }
 
         /// <summary>
-        /// True when the account belongs to the local Administrators group, elevated or not.
+        /// True when the account belongs to the local Administrators group, elevated or not. Mono
+        /// lists no group claims; there the role check (root) decides.
         /// </summary>
         public static bool IsAdministrator(this WindowsIdentity identity)
         {
             var admins = new SecurityIdentifier(WellKnownSidType.BuiltinAdministratorsSid, null);
-            return identity.Claims.Any(c => c.Value == admins.Value);
+            return identity.Claims.Any(c => c.Value == admins.Value) || identity.IsElevatedAdministrator();
         }
 
         /// <summary>

@@ -164,7 +164,7 @@ namespace LorriTo.Process.Server.Manager.ui
                             Connection.Organization = cmbOrganization.Text;
                         }
 
-                        if (Connection.Uri.Substring(0, 3) == "ftp") { Connection.AuthenticationMode = "FTP"; }
+                        if (new Uri(Connection.Uri).Scheme.Contains("ftp")) { Connection.AuthenticationMode = "FTP"; }
                         else { Connection.AuthenticationMode = "DocuWare"; }
 
                         // The proxy address is only required when a proxy is used without the

@@ -45,14 +45,15 @@ namespace LorriTo.Process.Tasks.Pdf.UI
 				UpdateExampleText();
             }
         }
+        private bool appendPageNumber;
         public bool SinglePageExportPageNumberEnabled {
             get
             {
-				return cbExportSinglePage.Checked;
+				return appendPageNumber;
             }
             set
             {
-				cbExportSinglePage.Checked = value;
+				appendPageNumber = value;
 				UpdateExampleText();
             }
         }

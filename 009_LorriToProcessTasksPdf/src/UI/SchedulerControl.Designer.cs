@@ -166,6 +166,7 @@ namespace LorriTo.Process.Tasks.Pdf.UI
             this.cbRecurring.CheckState = System.Windows.Forms.CheckState.Checked;
             this.cbRecurring.Name = "cbRecurring";
             this.cbRecurring.UseVisualStyleBackColor = true;
+            this.cbRecurring.CheckedChanged += new System.EventHandler(this.cbRecurring_CheckedChanged);
             // 
             // label1
             // 

@@ -398,6 +398,15 @@ namespace LorriTo.Process.Tasks.Pdf.UI
             }
         }
 
+        private void cbRecurring_CheckedChanged(object sender, EventArgs e)
+        {
+            if (this.CurrentSchedule != null)
+            {
+                this.CurrentSchedule.IsRecurring = cbRecurring.Checked;
+                UpdateRuntime();
+            }
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))

@@ -69,7 +69,7 @@ namespace LorriTo.Process.Tasks.Pdf.UI
             {
                 // In range mode the row counts as empty only when both inputs are blank, so an
                 // open range such as from "5" to blank is kept.
-                if (panel2.Visible)
+                if (!cbExtended.Checked)
                     return string.IsNullOrWhiteSpace(this.tbInputOne.Text) && string.IsNullOrWhiteSpace(this.tbInputTwo.Text);
                 else
                     return string.IsNullOrWhiteSpace(this.tbInputOne.Text);

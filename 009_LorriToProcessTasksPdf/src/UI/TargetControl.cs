@@ -571,7 +571,6 @@ namespace LorriTo.Process.Tasks.Pdf.UI
                                 if(!string.IsNullOrWhiteSpace(ftpTarget.ServerConnectionId))
                                 {
                                     cmbFtpServerConnection.SelectedValue = ftpTarget.ServerConnectionId;
-                                    this.btnApplyDestinationConnection_Click(this.btnApplyDestinationConnection, EventArgs.Empty);
                                 }
 
                                 CurrentTarget = ftpTarget;
