@@ -21,12 +21,10 @@ namespace Tests.Service
     [Collection("DocuWare store")]
     public sealed class ServiceTests : IDisposable
     {
-        static readonly string DataDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\DwAddons\Process Server\";
-        static FileInfo Settings => new FileInfo(DataDir + "Process.Server.settings");
+        static FileInfo Settings => ServiceSettings.File;
 
         readonly DocuWareStore store = new DocuWareStore();
-        readonly string backup = Path.GetTempFileName();
-        readonly bool strip = VelriLix.Serialization.Convertor.Settings.StripXmlNameSpaces;
+        readonly ServiceSettings settings;
         readonly Connectivity connection;
         readonly PdfTaskConfiguration job;
         PdfServiceHost host;
@@ -36,16 +34,13 @@ namespace Tests.Service
 
         public ServiceTests()
         {
-            VelriLix.Serialization.Convertor.Settings.StripXmlNameSpaces = false;
-            if (Settings.Exists)
-                Settings.CopyTo(backup, true);
             connection = store.Connection();
             var schedule = new MinutelySchedule { StartTime = DateTime.Now, Enabled = true, IsRecurring = true };
             job = new PdfTaskConfiguration { Name = "Export", ConnectionId = connection.ConnectionId, IsEnabled = true, Target = new FileFolderTarget(), Scheduled = schedule };
             var configs = new PdfTaskConfigurations();
             configs.Connections.Add(connection);
             configs.Configurations.Add(job);
-            PdfTaskConfigurations.SaveConfigurationsToCache(configs, Settings);
+            settings = new ServiceSettings(configs);
             while (DateTime.Now.Second >= 55)
                 Thread.Sleep(200);
             host = new PdfServiceHost();
@@ -170,12 +165,7 @@ namespace Tests.Service
         {
             client.Dispose();
             host.Dispose();
-            if (new FileInfo(backup).Length > 0)
-                File.Copy(backup, Settings.FullName, true);
-            else
-                Settings.Delete();
-            File.Delete(backup);
-            VelriLix.Serialization.Convertor.Settings.StripXmlNameSpaces = strip;
+            settings.Dispose();
             store.Dispose();
         }
     }

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using LorriTo.Process.Tasks.Pdf;
 using LorriTo.Process.Tasks.Pdf.Service;
 using PrisaTor.IPC.Tasks;
+using Tests.Service;
 using Tests.Tasks;
 
 namespace Tests.UI
@@ -18,24 +19,19 @@ namespace Tests.UI
     /// </summary>
     public sealed class EditorHost : IDisposable
     {
-        static readonly FileInfo Settings = new FileInfo(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\DwAddons\Process Server\Process.Server.settings");
-        readonly string backup = Path.GetTempFileName();
         readonly DocuWareStore store = new DocuWareStore();
-        readonly bool strip = VelriLix.Serialization.Convertor.Settings.StripXmlNameSpaces;
+        readonly ServiceSettings settings;
         readonly PdfServiceHost host;
         public readonly PdfServiceClient Client = new PdfServiceClient();
         public readonly Connectivity Connection;
 
         public EditorHost()
         {
-            if (Settings.Exists)
-                Settings.CopyTo(backup, true);
             Connection = store.Connection();
             Connection.IsValidated = true;
-            VelriLix.Serialization.Convertor.Settings.StripXmlNameSpaces = false;
             var saved = new PdfTaskConfigurations();
             saved.Connections.Add(Connection);
-            PdfTaskConfigurations.SaveConfigurationsToCache(saved, Settings);
+            settings = new ServiceSettings(saved);
             host = new PdfServiceHost();
             var opened = new ManualResetEventSlim();
             Client.Opened += (s, e) => opened.Set();
@@ -90,12 +86,7 @@ namespace Tests.UI
         {
             Client.Dispose();
             host.Dispose();
-            if (new FileInfo(backup).Length > 0)
-                File.Copy(backup, Settings.FullName, true);
-            else
-                Settings.Delete();
-            File.Delete(backup);
-            VelriLix.Serialization.Convertor.Settings.StripXmlNameSpaces = strip;
+            settings.Dispose();
             store.Dispose();
         }
     }

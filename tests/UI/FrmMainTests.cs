@@ -12,6 +12,7 @@ using LorriTo.Process.Tasks.Pdf;
 using LorriTo.Process.Tasks.Pdf.Logging;
 using LorriTo.Process.Tasks.Pdf.Scheduling;
 using LorriTo.Process.Tasks.Pdf.Service;
+using Tests.Service;
 using Tests.Tasks;
 using Xunit;
 
@@ -24,12 +25,8 @@ namespace Tests.UI
     /// </summary>
     public sealed class FrmMainFixture : IDisposable
     {
-        static readonly string DataDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\DwAddons\Process Server\";
-        static FileInfo Settings => new FileInfo(DataDir + "Process.Server.settings");
-
         public readonly DocuWareStore Store = new DocuWareStore();
-        readonly string backup = Path.GetTempFileName();
-        readonly bool strip = VelriLix.Serialization.Convertor.Settings.StripXmlNameSpaces;
+        readonly ServiceSettings settings;
         public readonly Connectivity Connection;
         public PdfServiceHost Host;
         public frmMain Form;
@@ -37,15 +34,12 @@ namespace Tests.UI
 
         public FrmMainFixture()
         {
-            VelriLix.Serialization.Convertor.Settings.StripXmlNameSpaces = false;
-            if (Settings.Exists)
-                Settings.CopyTo(backup, true);
             Connection = Store.Connection();
             var configs = new PdfTaskConfigurations();
             configs.Connections.Add(Connection);
             foreach (var name in new[] { "Beta", "Alpha", "Charlie" })
                 configs.Configurations.Add(Job(name, name != "Alpha"));
-            PdfTaskConfigurations.SaveConfigurationsToCache(configs, Settings);
+            settings = new ServiceSettings(configs);
             Host = new PdfServiceHost();
             var shown = new ManualResetEventSlim();
             ui = new Thread(() =>
@@ -131,12 +125,7 @@ namespace Tests.UI
             ui.Join(TimeSpan.FromSeconds(10));
             WindowsFormsSynchronizationContext.AutoInstall = true;
             Host.Dispose();
-            if (new FileInfo(backup).Length > 0)
-                File.Copy(backup, Settings.FullName, true);
-            else
-                Settings.Delete();
-            File.Delete(backup);
-            VelriLix.Serialization.Convertor.Settings.StripXmlNameSpaces = strip;
+            settings.Dispose();
             Store.Dispose();
         }
     }
