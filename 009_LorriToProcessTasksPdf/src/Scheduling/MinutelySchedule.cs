@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using LorriTo.Process.Tasks.Pdf.Logging;
 
 namespace LorriTo.Process.Tasks.Pdf.Scheduling
 {
@@ -41,25 +40,13 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
         /// </summary>
         protected override DateTime NextRunAfter(int padminutes)
         {
-            try
+            return NextPolledRun(padminutes, (current, checktime) =>
             {
-                DateTime? current = CurrentMinute(padminutes);
-                if (current == null)
-                    return DateTime.MinValue;
-                if (!IsRecurring)
-                    return StartTime;
-
-                DateTime checktime = new DateTime(StartTime.Year, StartTime.Month, StartTime.Day, StartTime.Hour, StartTime.Minute, 0);
                 if (current <= checktime)
                     return checktime;
-                long steps = (long)Math.Ceiling((current.Value - checktime).TotalMinutes / Interval);
+                long steps = (long)Math.Ceiling((current - checktime).TotalMinutes / Interval);
                 return checktime.AddMinutes(steps * Interval);
-            }
-            catch (Exception ex)
-            {
-                TraceLogger.Error(ex);
-            }
-            return DateTime.MinValue;
+            });
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using LorriTo.Process.Tasks.Pdf.Logging;
 
 namespace LorriTo.Process.Tasks.Pdf.Scheduling
 {
@@ -34,27 +33,15 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
         /// </summary>
         protected override DateTime NextRunAfter(int padminutes)
         {
-            try
+            return NextPolledRun(padminutes, (current, start) =>
             {
-                DateTime? current = CurrentMinute(padminutes);
-                if (current == null)
-                    return DateTime.MinValue;
-                if (!IsRecurring)
-                    return StartTime;
-
-                DateTime start = new DateTime(StartTime.Year, StartTime.Month, StartTime.Day, StartTime.Hour, StartTime.Minute, 0);
                 DateTime checktime = start;
                 for (int months = 1; current > checktime; months++)
                 {
                     checktime = start.AddMonths(months);
                 }
                 return checktime;
-            }
-            catch (Exception ex)
-            {
-                TraceLogger.Error(ex);
-            }
-            return DateTime.MinValue;
+            });
         }
     }
 }

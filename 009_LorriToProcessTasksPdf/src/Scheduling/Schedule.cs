@@ -162,20 +162,30 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
         }
 
         /// <summary>
-        /// The current minute, shifted by padminutes, as wall-clock time in the schedule's zone;
-        /// null when the schedule is due no more (disabled, or a one-off whose start has passed).
+        /// The next run of a kind that this class's loop polls, counted from the current minute
+        /// shifted by padminutes (wall-clock time in the schedule's zone): MinValue when the
+        /// schedule is due no more (disabled, or a one-off whose start has passed), StartTime for
+        /// a one-off, else what next gives for the current minute and StartTime's minute.
         /// </summary>
-        protected DateTime? CurrentMinute(int padminutes)
+        protected DateTime NextPolledRun(int padminutes, Func<DateTime, DateTime, DateTime> next)
         {
-            DateTime now = DateTime.UtcNow.AddMinutes(padminutes);
-            now = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, 0);
-            DateTime current = TimeZoneInfo.ConvertTimeFromUtc(now, TimeZoneInfo.FindSystemTimeZoneById(Timezone.TimeZoneId));
-
-            if (current > StartTime && !IsRecurring || !Enabled)
+            try
             {
-                return null;
+                DateTime now = DateTime.UtcNow.AddMinutes(padminutes);
+                now = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, 0);
+                DateTime current = TimeZoneInfo.ConvertTimeFromUtc(now, TimeZoneInfo.FindSystemTimeZoneById(Timezone.TimeZoneId));
+
+                if (current > StartTime && !IsRecurring || !Enabled)
+                    return DateTime.MinValue;
+                if (!IsRecurring)
+                    return StartTime;
+                return next(current, new DateTime(StartTime.Year, StartTime.Month, StartTime.Day, StartTime.Hour, StartTime.Minute, 0));
             }
-            return current;
+            catch (Exception ex)
+            {
+                TraceLogger.Error(ex);
+            }
+            return DateTime.MinValue;
         }
 
         #region scheduling thread

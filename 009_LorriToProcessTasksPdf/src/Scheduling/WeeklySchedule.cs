@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using LorriTo.Process.Tasks.Pdf.Logging;
 
 namespace LorriTo.Process.Tasks.Pdf.Scheduling
 {
@@ -41,26 +40,14 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
         /// </summary>
         protected override DateTime NextRunAfter(int padminutes)
         {
-            try
+            return NextPolledRun(padminutes, (current, checktime) =>
             {
-                DateTime? current = CurrentMinute(padminutes);
-                if (current == null)
-                    return DateTime.MinValue;
-                if (!IsRecurring)
-                    return StartTime;
-
-                DateTime checktime = new DateTime(StartTime.Year, StartTime.Month, StartTime.Day, StartTime.Hour, StartTime.Minute, 0);
                 while (current > checktime || checktime.DayOfWeek != (DayOfWeek)IsScheduledDay)
                 {
                     checktime = checktime.AddDays(1);
                 }
                 return checktime;
-            }
-            catch (Exception ex)
-            {
-                TraceLogger.Error(ex);
-            }
-            return DateTime.MinValue;
+            });
         }
     }
 }
