@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -58,7 +59,7 @@ namespace Tests.Service
             c.OnScheduleStatus += e => events.Add("Status " + e.TaskId);
             c.OnStatusUpdate += e => status.Add(e.JobId + " " + e.CurrentActionText);
             c.Connect(new ProcessEventArgs());
-            Assert.Equal("Opened", Next(events));
+            Assert.Equal("Opened", Next(events, e => e == "Opened"));
             return c;
         }
 
@@ -100,10 +101,11 @@ namespace Tests.Service
             var due = new MinutelySchedule { StartTime = DateTime.Now, Enabled = true, IsRecurring = true };
             var added = new PdfTaskConfiguration { Name = "Second", ConnectionId = connection.ConnectionId, IsEnabled = true, Target = new FileFolderTarget(), Scheduled = due };
             client.SaveConfiguration(added);
-            Assert.Equal("Configurations", Next(events, e => e == "Configurations"));
-            // Its schedule comes due at the restart and reports its status; without a licence the
-            // trigger is not passed on.
-            Assert.Equal("Status " + added.Id, Next(events, e => { Console.WriteLine("EV " + DateTime.Now.ToString("HH:mm:ss.fff") + " " + e); return e == "Status " + added.Id; }));
+            // The engine reloads, and the new schedule comes due at the restart and reports its
+            // status; the two callbacks reach the client on the thread pool, in either order.
+            // Without a licence the trigger is not passed on.
+            for (var expected = new HashSet<string> { "Configurations", "Status " + added.Id }; expected.Count > 0;)
+                Assert.True(expected.Remove(Next(events, expected.Contains)));
             Assert.DoesNotContain("Triggered", events.ToArray());
             Assert.Contains(added.Id, File.ReadAllText(Settings.FullName));
             Assert.Contains(added.Id, client.GetConfigurationIds());
