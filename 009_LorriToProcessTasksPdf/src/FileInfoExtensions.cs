@@ -14,7 +14,7 @@ namespace LorriTo.Process.Tasks.Pdf
         {
             // Inserts "_pg" and the number before the extension, e.g. C:\out\a.pdf with 3 becomes
             // C:\out\a_pg3.pdf.
-            return new FileInfo(fileinfo.FullName.Replace(fileinfo.Extension, $"_pg{pagenum}{fileinfo.Extension}") ?? "");
+            return new FileInfo(Path.ChangeExtension(fileinfo.FullName, null) + $"_pg{pagenum}{fileinfo.Extension}");
         }
 
         /// <summary>
@@ -26,13 +26,13 @@ namespace LorriTo.Process.Tasks.Pdf
         public static FileInfo AddDocNumber(this FileInfo fileinfo, int docnum)
         {
             // Same as AddPageNumber but with "_doc", e.g. a.pdf with 2 becomes a_doc2.pdf.
-            return new FileInfo(fileinfo.FullName.Replace(fileinfo.Extension, $"_doc{docnum}{fileinfo.Extension}") ?? "");
+            return new FileInfo(Path.ChangeExtension(fileinfo.FullName, null) + $"_doc{docnum}{fileinfo.Extension}");
         }
 
         public static FileInfo ChangeExtension(this FileInfo fileinfo, string extension)
         {
             // The extension is passed without its dot, e.g. "txt" turns a.pdf into a.txt.
-            return new FileInfo(fileinfo.FullName.Replace(fileinfo.Extension, "." + extension));
+            return new FileInfo(Path.ChangeExtension(fileinfo.FullName, extension));
         }
     }
 }

@@ -58,6 +58,16 @@ namespace Tests.Tasks
             index.Save(Path.Combine(dir, "index.xml"));
         }
 
+        /// <summary>Adds a text/plain section to document id.</summary>
+        public void AddText(int id, string text)
+        {
+            string dir = Path.Combine(Cabinet, id.ToString());
+            File.WriteAllText(Path.Combine(dir, "note.txt"), text);
+            var index = XElement.Load(Path.Combine(dir, "index.xml"));
+            index.Add(new XElement("Section", new XAttribute("File", "note.txt"), new XAttribute("ContentType", "text/plain")));
+            index.Save(Path.Combine(dir, "index.xml"));
+        }
+
         public string Field(int id, string name, string cabinet = "cab") =>
             (string)XElement.Load(Path.Combine(Folder, "127.0.0.1", cabinet, id.ToString(), "index.xml")).Elements("Field").FirstOrDefault(e => (string)e.Attribute("Name") == name);
 

@@ -35,7 +35,8 @@ namespace Tests.Tasks
         {
             using (var store = new DocuWareStore())
             {
-                store.Add(1, 3, ("DOCNO", "A-1"), ("AMOUNT", "10"));
+                // A value that ends like an extension names the folder and the file.
+                store.Add(1, 3, ("DOCNO", "A-1.pdf"), ("AMOUNT", "10"));
                 store.Add(2, 0, ("DOCNO", "A-2"));
                 var connection = store.Connection();
                 string output = Path.Combine(store.Folder, "out");
@@ -50,20 +51,30 @@ namespace Tests.Tasks
 
                 Assert.True(done.CompletionStatus == TaskCompletionStatus.Successful, done.Error?.ToString());
                 var files = Directory.GetFiles(output, "*", SearchOption.AllDirectories).Select(f => f.Substring(output.Length + 1)).OrderBy(f => f).ToArray();
-                Assert.Equal(new[] { "A-1/inv_A-1.csv", "A-1/inv_A-1.pdf" }, files);
+                Assert.Equal(new[] { "A-1.pdf/inv_A-1.pdf.csv", "A-1.pdf/inv_A-1.pdf.pdf" }, files);
                 Assert.Equal("DONE", store.Field(1, "STATUS"));
                 Assert.Null(store.Field(2, "STATUS"));
-                Assert.Equal("\"DOCNO\";\"AMOUNT\"\n\"A-1\";\"10\"", File.ReadAllText(Path.Combine(output, "A-1", "inv_A-1.csv")).Replace("\r", "").Trim());
+                string folder = Path.Combine(output, "A-1.pdf");
+                Assert.Equal("\"DOCNO\";\"AMOUNT\"\n\"A-1.pdf\";\"10\"", File.ReadAllText(Path.Combine(folder, "inv_A-1.pdf.csv")).Replace("\r", "").Trim());
 
-                // A second run finds the names taken; a third splits the PDF into its pages.
+                // A second run finds the names taken; without overwrite protection a third
+                // replaces the files; a fourth splits the PDF into its pages.
                 Assert.Equal(TaskCompletionStatus.Successful, Run(config, connection).CompletionStatus);
-                Assert.True(File.Exists(Path.Combine(output, "A-1", "inv_A-1-[1].pdf")));
-                Assert.True(File.Exists(Path.Combine(output, "A-1", "inv_A-1-[1].csv")));
+                Assert.True(File.Exists(Path.Combine(folder, "inv_A-1.pdf-[1].pdf")));
+                Assert.True(File.Exists(Path.Combine(folder, "inv_A-1.pdf-[1].csv")));
+                File.WriteAllText(Path.Combine(folder, "inv_A-1.pdf.pdf"), "old");
+                File.WriteAllText(Path.Combine(folder, "inv_A-1.pdf.csv"), "old");
+                target.FileName.EnableOverwriteProtection = false;
+                Assert.Equal(TaskCompletionStatus.Successful, Run(config, connection).CompletionStatus);
+                Assert.Equal(4, Directory.GetFiles(folder).Length);
+                Assert.Equal(3, PdfSharp.Pdf.IO.PdfReader.Open(Path.Combine(folder, "inv_A-1.pdf.pdf"), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount);
+                Assert.Contains("\"A-1.pdf\";\"10\"", File.ReadAllText(Path.Combine(folder, "inv_A-1.pdf.csv")));
+                target.FileName.EnableOverwriteProtection = true;
                 target.SplitPDFToPages = true;
                 target.OutPutIndexFile.Enabled = false;
                 Assert.Equal(TaskCompletionStatus.Successful, Run(config, connection).CompletionStatus);
                 for (int page = 1; page <= 3; page++)
-                    Assert.Equal(1, PdfSharp.Pdf.IO.PdfReader.Open(Path.Combine(output, "A-1", $"inv_A-1_pg{page}.pdf"), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount);
+                    Assert.Equal(1, PdfSharp.Pdf.IO.PdfReader.Open(Path.Combine(folder, $"inv_A-1.pdf_pg{page}.pdf"), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount);
 
                 // Encrypted output keeps only the .pgp files.
                 string key = Path.Combine(store.Folder, "public.asc");
@@ -72,7 +83,7 @@ namespace Tests.Tasks
                 target.EncryptWithPGP = true;
                 target.PublicKeyPath = key;
                 Assert.Equal(TaskCompletionStatus.Successful, Run(config, connection).CompletionStatus);
-                Assert.Equal(new[] { "inv_A-1_pg1.pdf.pgp", "inv_A-1_pg2.pdf.pgp", "inv_A-1_pg3.pdf.pgp" },
+                Assert.Equal(new[] { "inv_A-1.pdf_pg1.pdf.pgp", "inv_A-1.pdf_pg2.pdf.pgp", "inv_A-1.pdf_pg3.pdf.pgp" },
                     Directory.GetFiles(target.DestinationFolder).Select(Path.GetFileName).OrderBy(f => f).ToArray());
             }
         }
@@ -106,23 +117,22 @@ namespace Tests.Tasks
                 store.Add(2, 1, ("DOCNO", "A-2"));
                 var connection = store.Connection();
                 string output = Path.Combine(store.Folder, "out");
-                var config = Config(connection, output, new CsvOutSource());
+                var config = Config(connection, output + @"\{var.DOCNO}", new CsvOutSource());
                 var target = (FileFolderTarget)config.Target;
                 target.OutPutIndexFile = null;
                 target.DeleteAfterExport = true;
                 target.SourceUpdate = new UpdateSource { Mode = UpdateMode.OnSuccessOrFailure, SuccessValue = "OK", FailureValue = "FAIL", Field = new CabinetField { DbName = "STATUS" } };
                 target.FileName.EnableCustomFileName = true;
-                target.FileName.EnableOverwriteProtection = false;
                 target.FileName.FileNameSources.Add(new OrderedCabinetField { DbName = "DOCNO" });
-                // Without overwrite protection an existing file fails its document.
+                // A file where the document's folder should be fails that document.
                 Directory.CreateDirectory(output);
-                File.WriteAllText(Path.Combine(output, "A-2.pdf"), "old");
+                File.WriteAllText(Path.Combine(output, "A-2"), "old");
 
                 Assert.Equal(TaskCompletionStatus.Successful, Run(config, connection).CompletionStatus);
 
-                Assert.True(File.Exists(Path.Combine(output, "A-1.pdf")));
+                Assert.True(File.Exists(Path.Combine(output, "A-1", "A-1.pdf")));
                 Assert.False(Directory.Exists(Path.Combine(store.Cabinet, "1")));
-                Assert.Equal("old", File.ReadAllText(Path.Combine(output, "A-2.pdf")));
+                Assert.Equal("old", File.ReadAllText(Path.Combine(output, "A-2")));
                 Assert.Equal("FAIL", store.Field(2, "STATUS"));
             }
         }

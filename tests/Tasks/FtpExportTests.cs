@@ -38,6 +38,8 @@ namespace Tests.Tasks
             {
                 store.Add(1, 2, ("DOCNO", "A-1"));
                 store.Add(2, 1, ("DOCNO", "A-2"));
+                store.Add(3, 0, ("DOCNO", "A-3"));
+                store.AddText(3, "note");
                 var source = store.Connection();
                 var ftp = new Connectivity
                 {
@@ -57,15 +59,22 @@ namespace Tests.Tasks
                 var config = new PdfTaskConfiguration { Name = "Ftp export", ConnectionId = source.ConnectionId, Target = target };
 
                 TaskCompletionEventArgs done = null;
-                using (var task = new PdfTask(config))
-                    task.ExecuteTask(e => done = e, new List<Connectivity> { source, ftp });
+                Func<string[]> run = () =>
+                {
+                    using (var task = new PdfTask(config))
+                        task.ExecuteTask(e => done = e, new List<Connectivity> { source, ftp });
+                    Assert.True(done.CompletionStatus == TaskCompletionStatus.Successful, done.Error?.ToString());
+                    return Directory.GetFiles(Path.Combine(server.Root, "out")).Select(Path.GetFileName).OrderBy(f => f).ToArray();
+                };
 
-                Assert.True(done.CompletionStatus == TaskCompletionStatus.Successful, done.Error?.ToString());
-                var files = Directory.GetFiles(Path.Combine(server.Root, "out")).Select(Path.GetFileName).OrderBy(f => f).ToArray();
+                var files = run();
                 Assert.Equal(new[] { "00000001-[1]_pg1.csv.pgp", "00000001-[1]_pg1.pdf.pgp", "00000001-[1]_pg2.csv.pgp", "00000001-[1]_pg2.pdf.pgp",
-                    "00000002-[1]_pg1.csv.pgp", "00000002-[1]_pg1.pdf.pgp" }, files);
+                    "00000002-[1]_pg1.csv.pgp", "00000002-[1]_pg1.pdf.pgp", "00000003-[1].csv.pgp", "00000003-[1].txt.pgp" }, files);
                 // OpenPGP packets start with the tag bit set.
                 Assert.True((File.ReadAllBytes(Path.Combine(server.Root, "out", files[1]))[0] & 0x80) != 0);
+                // A second run keeps the text document that is not split under its own name.
+                Assert.Equal(new[] { "00000003-[1].csv.pgp", "00000003-[1].txt.pgp", "00000003-[2].csv.pgp", "00000003-[2].txt.pgp" },
+                    run().Where(f => f.StartsWith("00000003")).ToArray());
             }
         }
     }

@@ -1064,10 +1064,10 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
                         // indexdestination is not null here, because the caller builds it whenever
                         // index output is enabled.
                         var indexsavedestination = target.SplitPDFToPages ? indexdestination.AddPageNumber(pageidx) : indexdestination;
-                        // Writing to an existing file is refused, not overwritten. The name lock
-                        // and the unique-name step are expected to prevent this, so a hit
-                        // indicates a concurrent writer.
-                        if (indexsavedestination.Exists)
+                        // With overwrite protection on, writing to an existing file is refused:
+                        // the name lock and the unique-name step are expected to prevent this, so
+                        // a hit indicates a concurrent writer. With it off, the file is replaced.
+                        if (indexsavedestination.Exists && target.FileName.EnableOverwriteProtection)
                         {
                             //consistency check - no race condition or colliison allowed
                             throw new Exception($"Index file already exists for docid {doc.Id}. File name collision (possible race condition): {indexsavedestination.FullName}");
@@ -1090,7 +1090,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
                     }
 
                     var savedestination = target.SplitPDFToPages ? destination.AddPageNumber(pageidx) : destination;
-                    if (savedestination.Exists)
+                    if (savedestination.Exists && target.FileName.EnableOverwriteProtection)
                     {
                         //consistency check - no race condition or colliison allowed
                         throw new Exception($"File already exists for docid {doc.Id}. File name collision (possible race condition): {savedestination.FullName}");

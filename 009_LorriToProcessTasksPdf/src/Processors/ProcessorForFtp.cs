@@ -287,7 +287,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 																	// Section and page suffixes are added later, so the
 																	// uniqueness check receives those suffixes
 																	// separately.
-																	string name = await CreateUniqueFileName(doc, idx + 1, filedownloadext, idxfileext, ftpClient);
+																	string name = await CreateUniqueFileName(doc, idx + 1, filedownloadext, idxfileext, ftpClient, filedownloadinfo.ContentType);
 
 
 																	filename = $"{name}.{filedownloadext}{pgpext}";
@@ -796,7 +796,8 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 		/// <param name="outputextension"></param>
 		/// <param name="outputindexextension"></param>
 		/// <param name="ftpClient"></param>
-		private async Task<string> CreateUniqueFileName(IDocument doc, int sectionnum, string outputextension, string outputindexextension, LorriTo.Process.Tasks.Pdf.Ftp.IFtpClient ftpClient)
+		/// <param name="contenttype">content type of the download; only a PDF is split into pages</param>
+		private async Task<string> CreateUniqueFileName(IDocument doc, int sectionnum, string outputextension, string outputindexextension, LorriTo.Process.Tasks.Pdf.Ftp.IFtpClient ftpClient, string contenttype)
 		{
 			// The default base name is the document id padded with leading zeros to 8 characters,
 			// for example id 42 gives 00000042. Longer ids are not cut.
@@ -828,11 +829,11 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 
 
 				// The check looks for the name the file will really have on the server, including
-				// the PGP extension and the first page suffix, because pages after the first are
-				// not checked.
+				// the PGP extension and, for a PDF split into pages, the first page suffix, because
+				// pages after the first are not checked.
 				string extension = outputextension + (target.EncryptWithPGP ? target.PGPExtension : "");
 				string sectionextension = (target.SplitClippedToDocs && doc.Sections.Count > 1) ? string.Format("_doc{0}", sectionnum) : "";
-				string pageextension = (target.SplitPDFToPages ? "_pg1" : "");
+				string pageextension = (target.SplitPDFToPages && contenttype.Equals("application/pdf", StringComparison.OrdinalIgnoreCase) ? "_pg1" : "");
 				string outputindex = target?.OutPutIndexFile?.Enabled == true ? outputindexextension : null;
 				results = await ftpClient.CheckFileNameUniquenessAsync(rand, extension, sectionextension, pageextension, outputindex,
 					new List<CancellationToken>
