@@ -10,7 +10,7 @@ namespace VelriLix.Serialization.Convertor
     public static class Settings
     {
         /// <summary>
-        /// When true, ToXml writes no xsi/xsd declarations and FromXml reads without namespaces.
+        /// When true, ToXml writes no xsi/xsd declarations on the root element.
         /// </summary>
         public static bool StripXmlNameSpaces { get; set; } = true;
     }
@@ -37,7 +37,7 @@ namespace VelriLix.Serialization.Convertor
         public static T FromXml<T>(string xml)
         {
             using (StringReader reader = new StringReader(xml))
-            using (XmlTextReader xr = new XmlTextReader(reader) { Namespaces = !Settings.StripXmlNameSpaces, XmlResolver = null })
+            using (XmlTextReader xr = new XmlTextReader(reader) { XmlResolver = null })
                 return (T)new XmlSerializer(typeof(T)).Deserialize(xr);
         }
     }

@@ -13,7 +13,7 @@ namespace Tests.Tasks
         [Fact]
         public void SavesAndLoadsWithPasswordsEncrypted()
         {
-            // The programs keep namespaces, which the derived targets and schedules need.
+            // The programs write with namespaces.
             bool strip = VelriLix.Serialization.Convertor.Settings.StripXmlNameSpaces;
             VelriLix.Serialization.Convertor.Settings.StripXmlNameSpaces = false;
             var file = new FileInfo(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Process.Server.settings"));

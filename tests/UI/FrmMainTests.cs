@@ -284,8 +284,15 @@ namespace Tests.UI
 
             f.Post(() => f.Call("lblStartService_Click"));
             f.Until(() => state.ImageIndex == 2);
+            // The service program runs as a child of this process; once it listens, Stop ends it
+            // through its OnStop with 0.
+            var service = Process.GetProcessById(Directory.GetDirectories("/proc").Select(Path.GetFileName).Where(d => d.All(char.IsDigit))
+                .Select(int.Parse).First(pid => File.ReadAllText($"/proc/{pid}/cmdline").Contains("ProcessServerService.exe")));
+            f.Until(() => System.Net.NetworkInformation.IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Any(e => e.Port == 48731));
             f.Post(() => f.Call("lblStopService_Click"));
             f.Until(() => state.ImageIndex == 3);
+            Assert.True(service.WaitForExit(10000));
+            Assert.Equal(0, service.ExitCode);
         }
     }
 }

@@ -13,7 +13,8 @@ namespace PrisaTor.Security.Pgp
     public static class OpenPgp
     {
         /// <summary>
-        /// Encrypts inputFile to outputFile for the first encryption key in the public key file.
+        /// Encrypts inputFile to outputFile for the key that the public key file marks for encryption
+        /// (an encryption subkey before the primary key), else for its first encryption-capable key.
         /// </summary>
         public static void EncryptFile(string inputFile, string outputFile, string publicKeyPath, bool armor, bool withIntegrityCheck)
         {
@@ -21,7 +22,9 @@ namespace PrisaTor.Security.Pgp
             using (Stream keyIn = File.OpenRead(publicKeyPath))
             {
                 key = new PgpPublicKeyRingBundle(PgpUtilities.GetDecoderStream(keyIn)).GetKeyRings()
-                    .SelectMany(ring => ring.GetPublicKeys()).FirstOrDefault(k => k.IsEncryptionKey)
+                    .SelectMany(ring => ring.GetPublicKeys()).Where(k => k.IsEncryptionKey)
+                    .OrderBy(k => !k.GetSignatures().Any(s => ((s.GetHashedSubPackets()?.GetKeyFlags() ?? 0) & (PgpKeyFlags.CanEncryptCommunications | PgpKeyFlags.CanEncryptStorage)) != 0))
+                    .ThenBy(k => k.IsMasterKey).FirstOrDefault()
                     ?? throw new ArgumentException("No encryption key found in the public key file.", nameof(publicKeyPath));
             }
 
