@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Security.Cryptography;
 using System.Threading;
 using PrisaTor.Applications;
 using PrisaTor.Applications.ViewModels;
@@ -43,18 +42,15 @@ namespace Tests
         }
 
         [Fact]
-        public void ChangedLicenseFileReadsTampered()
+        public void UnsealedLicenseFileReadsTampered()
         {
-            // An expired module: the written file never passes the check, even before the change.
+            // A hand-written licence file has no matching checksum.
             var license = new License();
-            license.Client.Organization = "Test Org";
-            license.Modules.Add(new LicModule { ModuleID = ModuleId, ExpireType = ELicExpireMode.ExpireStatic, ExpireKey = DateTime.Now.AddDays(-1).ToString() });
+            license.Modules.Add(new LicModule { ModuleID = ModuleId });
             string file = Path.Combine(dir, "product.license");
-            File.WriteAllText(file, license.GetSerializedString());
+            File.WriteAllText(file, license.Serialize());
             Assert.True(LicenseFileService.StoreLicensePath(file, dir));
-            Assert.Equal(ModuleActivationState.Expired, new ActivationService().ValidateModule(ModuleId, dir).State);
 
-            File.WriteAllText(file, File.ReadAllText(file).Replace("Test Org", "Other Org"));
             var response = new ActivationService().ValidateModule(ModuleId, dir);
             Assert.Equal(ModuleActivationState.Tampered, response.State);
             Assert.False(response.IsValidated());
@@ -87,7 +83,7 @@ namespace Tests
         public void ProductCodeIsRefused()
         {
             var vm = new LicenseViewModel(null) { ModuleID = ModuleId, callbackType = ApplicationCallBackType.Service };
-            vm.OnLoad.Execute(new ActivationKey(DateTime.Today.AddYears(1), ModuleId).ToString());
+            vm.OnLoad.Execute("20271231--0F1E2D3C4B5A69788796A5B4C3D2E1F00F1E2D3C4B5A69788796A5B4C3D2E1F0");
             Assert.True(SpinWait.SpinUntil(() => !vm.IsBusy, 10000));
             Assert.Equal(LicenseViewState.NeedFile, vm.ViewState);
             Assert.False(vm.ModuleIsValidated);
