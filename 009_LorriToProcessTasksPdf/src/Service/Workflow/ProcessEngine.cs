@@ -518,6 +518,8 @@ namespace LorriTo.Process.Tasks.Pdf.Service.Workflow
 				{
 					TraceLogger.Debug("Set connection failure: " + aex.Message);
 				}
+				// Read before the restart below, whose StopAll disconnects the connections.
+				Boolean connected = existing.IsConnected;
 				lock (this.Locker)
 				{
 					PdfTaskConfigurations.SaveConfigurationsToCache(this.configs, new FileInfo(DataDir + "Process.Server.settings"));
@@ -531,7 +533,7 @@ namespace LorriTo.Process.Tasks.Pdf.Service.Workflow
 					this.StartProcessEngine();
 				});
 
-				success = existing.IsConnected;
+				success = connected;
 			}
 			catch (Exception ex)
 			{
