@@ -45,7 +45,7 @@ namespace VelriLix.Serialization.Xml {
                     #endregion
                     }
                     // Only the copy is disposed; the caller's object is left untouched.
-                    if (typeof(IDisposable).IsAssignableFrom(typeof(T)))
+                    if (typeof(IDisposable).IsAssignableFrom(typeof(T)) && !ReferenceEquals(objCopy, serializable))
                     {
                         //此片段中应该释放的对象
                         (objCopy as IDisposable).Dispose();
