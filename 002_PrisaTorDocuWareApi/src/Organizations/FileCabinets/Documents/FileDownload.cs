@@ -25,12 +25,12 @@ namespace PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents
 		public bool DirectDownload { get; set; }
 
 		/// <summary>
-		/// The property starts false in code even though its DefaultValue says true.
+		/// The property starts true in code, matching its DefaultValue.
 		/// </summary>
 		[DataMember()]
 		[XmlAttribute()]
 		[DefaultValue( true )]
-		public bool KeepAnnotations { get; set; }
+		public bool KeepAnnotations { get; set; } = true;
 
 		[DataMember()]
 		[XmlAttribute()]
