@@ -144,7 +144,8 @@ namespace PrisaTor.DocuWare.Api.REST.Connectivity
             {
                 // Starts from a disconnected agent and empty caches, so nothing from an earlier
                 // session is returned after reconnecting.
-                Disconnect();
+                if (this.Agent != null)
+                    this.Agent.Disconnect();
 
                 //clear caches
                 this.CachedOrganization = null;
