@@ -68,6 +68,14 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Documents
                     this.Information("Loading page from relation");
                     do
                     {
+                        // The block Section.Pages holds now is cached before moving on.
+                        foreach (Page p in this.Section.Pages.Page)
+                        {
+                            if (this.pages.Count(m => m.PageNum == p.PageNum) < 1)
+                            {
+                                this.pages.Add(new page(p, this.Agent));
+                            }
+                        }
                         // A new block is fetched only while the cache holds fewer pages than the
                         // section has. After that, requests are served from the cache alone.
                         if (this.Section.Pages.Page.Count < 1 || this.pages.Count < this.Section.PageCount)
@@ -141,6 +149,13 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Documents
                 {
                     this.Information("Loading first page from relation");
                     // The first page is PageNum 0, so a hit sets CurrentPage to 1.
+                    foreach (Page p in this.Section.Pages.Page)
+                    {
+                        if (this.pages.Count(m => m.PageNum == p.PageNum) < 1)
+                        {
+                            this.pages.Add(new page(p, this.Agent));
+                        }
+                    }
                     if (Section.Pages.Page.Count<1 || pages.Count < Section.PageCount)
                     {
                         var result = await this.Section.Pages.GetPagesFromNextBlockRelationAsync();
@@ -297,6 +312,10 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Documents
                             else if(result.Exception!=null)
                             {
                                 throw new ApiException(result.Exception.Message);
+                            }
+                            else
+                            {
+                                throw new ApiException("Unable to retrieve page. statuscode: [" + result.StatusCode.ToString() + "]");
                             }
                         }
                         // The cache is rebuilt from the collected pages, which replaces any page
