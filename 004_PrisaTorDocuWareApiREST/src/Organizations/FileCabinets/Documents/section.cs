@@ -48,17 +48,15 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Documents
                 var response = this.Agent.ServiceConnection.HttpClient.GetAsync(Section.GetContentLink()).GetAwaiter().GetResult();
                 if (response.StatusCode != HttpStatusCode.OK)
                     throw new ApiException("Failed to request section - [" + Section.GetContentLink() + " - " + response.StatusCode.ToString());
-                // The buffer is sized from the cached section details, not from the response, so
-                // content changed on the server since the last load can be cut short or padded.
-                byte[] data = new byte[Section.FileSize];
+                // The buffer is sized from the response content itself, not from the cached
+                // section details.
+                byte[] data;
                 using (Stream content = response.Content.ReadAsStreamAsync().GetAwaiter().GetResult())
+                using (MemoryStream buffer = new MemoryStream())
                 {
-                    int total = 0, read;
-                    // Copies at most FileSize bytes and stops early if the stream ends first; any
-                    // unread tail of the buffer stays zero, and content beyond FileSize is not
-                    // read.
-                    while (total < data.Length && (read = content.Read(data, total, data.Length - total)) > 0)
-                        total += read;
+                    // Copies the whole stream until it ends.
+                    content.CopyTo(buffer);
+                    data = buffer.ToArray();
                 }
                 return data;
             }
