@@ -212,11 +212,9 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Query
                                         {
                                             if (field.ItemElementName == ItemChoiceType.DateTime || field.ItemElementName == ItemChoiceType.Date)
                                             {
-                                                // The date is turned into a short date string and
-                                                // then written into a DateTime column. DataTable
-                                                // converts it back using the current culture, so the
-                                                // time part is lost.
-                                                NewRow[field.FieldName] = ((DateTime)field.Item).ToShortDateString();
+                                                // The value is written into the DateTime column as
+                                                // is, so the time part is kept.
+                                                NewRow[field.FieldName] = (DateTime)field.Item;
                                             }
                                             else
                                             {
@@ -308,13 +306,18 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Query
                         }
                         catch (Exception ex)
                         {
-                            // A paging error is logged and the pages gathered so far are still
-                            // returned. The caller cannot tell that the result is partial.
+                            // A paging error is logged and passed on, so a partial result is never
+                            // returned as if it were complete.
                             this.Error(ex);
+                            throw;
                         }
                     }
 
-                    return new queryresult(resultsall, this.cabinet, this.Agent);
+                    queryresult merged = new queryresult(resultsall, this.cabinet, this.Agent);
+                    // The merged result's cursor sits on the last page fetched, so HasMore and
+                    // Count show that no further pages remain.
+                    merged.current = this.current;
+                    return merged;
                 });
             }
             catch (AggregateException aex)
