@@ -113,6 +113,8 @@ namespace PrisaTor.Security
                         EncryptedValue = c;
                         reader.ReadEndElement();
                     }
+                    else
+                        reader.Read();
                 }
             }
             catch (System.Exception ex) { Trace.TraceError(ex.Message); }
