@@ -1114,12 +1114,14 @@ namespace LorriTo.Process.Server.Manager
                     if (serviceController1.Status != ServiceControllerStatus.Running)
                     {
                         // Waits for StartPending and then for Running, up to 15 s each, so about
-                        // 30 s at most. A timeout ends up in the message box below.
+                        // 30 s at most. A fast start can skip StartPending, so only a timeout on
+                        // Running ends up in the message box below.
                         serviceController1.Start();
 
                         await Task.Run(() =>
                         {
-                            serviceController1.WaitForStatus(ServiceControllerStatus.StartPending, TimeSpan.FromSeconds(15));
+                            try { serviceController1.WaitForStatus(ServiceControllerStatus.StartPending, TimeSpan.FromSeconds(15)); }
+                            catch (System.ServiceProcess.TimeoutException) { }
                         });
 
                         await Task.Run(() =>
@@ -1145,13 +1147,15 @@ namespace LorriTo.Process.Server.Manager
                 {
                     if (serviceController1.Status != ServiceControllerStatus.Stopped)
                     {
-                        // Waits for StopPending and then for Stopped, up to 15 s each. A timeout
-                        // ends up in the message box below.
+                        // Waits for StopPending and then for Stopped, up to 15 s each. A fast stop
+                        // can skip StopPending, so only a timeout on Stopped ends up in the
+                        // message box below.
                         serviceController1.Stop();
 
                         await Task.Run(() =>
                         {
-                            serviceController1.WaitForStatus(ServiceControllerStatus.StopPending, TimeSpan.FromSeconds(15));
+                            try { serviceController1.WaitForStatus(ServiceControllerStatus.StopPending, TimeSpan.FromSeconds(15)); }
+                            catch (System.ServiceProcess.TimeoutException) { }
                         });
 
                         await Task.Run(()=>

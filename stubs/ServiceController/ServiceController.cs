@@ -21,6 +21,14 @@ namespace System.ServiceProcess
         Paused = 7
     }
 
+    /// <summary>
+    /// Thrown by WaitForStatus when the service does not reach the status in time.
+    /// </summary>
+    public class TimeoutException : SystemException
+    {
+        public TimeoutException(string message) : base(message) { }
+    }
+
     public class ServiceController : ComponentModel.Component
     {
         private ServiceControllerStatus _status = ServiceControllerStatus.Stopped;
