@@ -104,8 +104,7 @@ namespace LorriTo.Process.Tasks.Pdf
         [XmlIgnore]
         private FileTransferMode ftpmode;
         /// <summary>
-        /// Guards only the Add into CachedCabinets. The Count check before it is outside the lock,
-        /// so two concurrent callers can both add the same cabinet.
+        /// Guards the lookup, check and Add on CachedCabinets in GetFileCabinet.
         /// </summary>
         private object Locker = new object();
 
@@ -196,15 +195,15 @@ namespace LorriTo.Process.Tasks.Pdf
 
                 // Fetches only on a cache miss. A cabinet that could not be loaded is not cached,
                 // so it is requested again on the next call.
-                if (CachedCabinets.Count(m=>m.Id == cabinetid) <= 0)
+                lock (Locker)
                 {
-                    var cab = this.CachedOrganization.GetFileCabinet(cabinetid);
-                    if (cab != null)
+                    if (CachedCabinets.Count(m=>m.Id == cabinetid) <= 0)
                     {
-
-                        cab.LoadSelf();
-                        lock (Locker)
+                        var cab = this.CachedOrganization.GetFileCabinet(cabinetid);
+                        if (cab != null)
                         {
+
+                            cab.LoadSelf();
                             CachedCabinets.Add(cab);
                         }
                     }
@@ -216,9 +215,11 @@ namespace LorriTo.Process.Tasks.Pdf
                 TraceLogger.Error(ex);
             }
 
-            // Returns the first cached entry with this Id, which covers duplicates added by
-            // concurrent callers.
-            return CachedCabinets.FirstOrDefault(m => m.Id == cabinetid);
+            // Returns the first cached entry with this Id.
+            lock (Locker)
+            {
+                return CachedCabinets.FirstOrDefault(m => m.Id == cabinetid);
+            }
         }
 
         public void Connect()
