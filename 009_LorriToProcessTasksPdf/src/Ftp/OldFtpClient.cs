@@ -358,7 +358,7 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
             Password = (PrisaTor.Security.SecurityString)string.Empty;
             SecurityMode = SslMode.None;
             Server = string.Empty;
-            Port = 587;
+            Port = 21;
             Proxy = null;
             Binary = true;
             Guid = System.Guid.NewGuid().ToString();
