@@ -822,7 +822,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 			};
 
 			//if they have turned this feature on then we will compare the file name for uniqueness
-			if (target.FileName.EnableOverwriteProtection)
+			if (target.FileName != null && target.FileName.EnableOverwriteProtection)
 			{
 				TraceLogger.Debug($"{DateTime.Now.ToString("MM/dd/yyy hh:mmtt zz")} - FTP checking docid [{doc.Id}] filename [{rand}] uniqueness for [{Configuration.Name}]");
 				if (Log != null) { Log?.Invoke($"{DateTime.Now.ToString("MM/dd/yyy hh:mmtt zz")}, ACTION, FTP checking docid [{doc.Id}] filename [{rand}] uniqueness for [{Configuration.Name}]"); }
