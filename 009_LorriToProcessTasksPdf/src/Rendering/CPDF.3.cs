@@ -388,9 +388,8 @@ namespace LorriTo.Process.Tasks.Pdf.Rendering
             FileSpec.MIMEType = ToString(tFileSpec.MIMEType, false);
             FileSpec.ModDate = ToString(tFileSpec.ModDate, false);
             FileSpec.Name = ToString(tFileSpec.Name, tFileSpec.NameUnicode != 0);
-            // UF is read from the Name pointer, not from a separate pointer, and only its Unicode
-            // flag comes from UFUnicode.
-            FileSpec.UF = ToString(tFileSpec.Name, tFileSpec.UFUnicode != 0);
+            // UF is read from its own pointer, and its Unicode flag comes from UFUnicode.
+            FileSpec.UF = ToString(tFileSpec.UF, tFileSpec.UFUnicode != 0);
 
             return true;
         }
