@@ -139,13 +139,15 @@ namespace LorriTo.Process.Tasks.Pdf.Service.Workflow
 							}
 						}
 						// clear all our processing tasks, and currently processing tasks
+						ProcessingTask[] running;
 						lock (this.Locker)
 						{
 							this.ProcessingQueue.Clear();
+							running = this.CurrentlyProcessing.ToArray();
 						}
 
 						// ToArray only forces Cancel to run on each item; the result is discarded.
-						this.CurrentlyProcessing.Select(m =>
+						running.Select(m =>
 						{
 							m.ProcessingPdfTask.Cancel();
 							return m;
@@ -153,7 +155,7 @@ namespace LorriTo.Process.Tasks.Pdf.Service.Workflow
 
 						// wait until all our tasks are completed.
 						Task.WaitAll(
-						(from m in this.CurrentlyProcessing
+						(from m in running
 						 select m.ProcessingPdfTask.RunningTask).ToArray());
 
 						// check that our connection are valid, otherwise clear them
@@ -848,11 +850,11 @@ namespace LorriTo.Process.Tasks.Pdf.Service.Workflow
 		}
 		private void Processing()
 		{
+			CancellationToken ct = this.ts.Token;
 			while (true)
 			{
 				try
 				{
-					CancellationToken ct = this.ts.Token;
 					// Cancelling ts is the only way out of this loop, through the
 					// OperationCanceledException catch below.
 					ct.ThrowIfCancellationRequested();
