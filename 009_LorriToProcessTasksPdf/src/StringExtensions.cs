@@ -10,13 +10,13 @@ namespace LorriTo.Process.Tasks.Pdf
         static char[] _invalids;
 
         /// <summary>
-        /// Removes or replaces characters listed by Path.GetInvalidPathChars. A null replacement
+        /// Removes or replaces characters listed by Path.GetInvalidFileNameChars. A null replacement
         /// drops them, and fancy swaps quotes and slash for look-alike characters.
         /// </summary>
         internal static string MakeValidFolderName(this string text, char? replacement = '_', bool fancy = false)
         {
             StringBuilder sb = new StringBuilder(text.Length);
-            var invalids = _invalids ?? (_invalids = Path.GetInvalidPathChars());
+            var invalids = _invalids ?? (_invalids = Path.GetInvalidFileNameChars());
             bool changed = false;
             for (int i = 0; i < text.Length; i++)
             {
