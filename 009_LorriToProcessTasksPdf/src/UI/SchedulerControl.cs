@@ -72,22 +72,27 @@ namespace LorriTo.Process.Tasks.Pdf.UI
                     switch (e.SchedulesRecurrentType)
                     {
                         case Recurrent.Daily:
+                            if (dschedule != null && dschedule != e && !dschedule.IsDisposed) dschedule.Dispose();
                             dschedule = e as DailySchedule;
                             rbDaily.Checked = true;
                             break;
                         case Recurrent.Hourly:
+                            if (hschedule != null && hschedule != e && !hschedule.IsDisposed) hschedule.Dispose();
                             hschedule = e as HourlySchedule;
                             rbHourly.Checked = true;
                             break; 
                         case Recurrent.Minutely:
+                            if (mschedule != null && mschedule != e && !mschedule.IsDisposed) mschedule.Dispose();
                             mschedule = e as MinutelySchedule;
                             rbMinutely.Checked = true;
                             break;
                         case Recurrent.Weekly:
+                            if (wschedule != null && wschedule != e && !wschedule.IsDisposed) wschedule.Dispose();
                             wschedule = e as WeeklySchedule;
                             rbWeekly.Checked = true;
                             break;
                         case Recurrent.Monthly:
+                            if (mnschedule != null && mnschedule != e && !mnschedule.IsDisposed) mnschedule.Dispose();
                             mnschedule = e as MonthlySchedule;
                             rbMonthly.Checked = true;
                             break;
