@@ -132,7 +132,10 @@ namespace LorriTo.Process.Tasks.Pdf.UI
         private void ClearFields()
         {
             this.pnlListItems.SuspendLayout();
+            var removed = this.pnlListItems.Controls.Cast<Control>().ToList();
             this.pnlListItems.Controls.Clear();
+            foreach (var c in removed)
+                c.Dispose();
             this.pnlListItems.ResumeLayout();
         }
         private void AddField(IField field, SortDirection sort = SortDirection.None)
