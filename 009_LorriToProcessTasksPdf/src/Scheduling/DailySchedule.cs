@@ -309,6 +309,9 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
         {
             TraceLogger.Debug("Scheduler running");
 
+            // Keep the token this loop was started with, so a later restart does not hand it a fresh one.
+            CancellationToken token = ts.Token;
+
             DateTime lastEventStatus = DateTime.MinValue;
             while (true)
             {
@@ -318,7 +321,7 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
                     // schedule provided the task runs on a regular basis.
                     // or wrap you task in a while with some predicate expression and abort the task with
                     // the Cancel method
-                    ts.Token.ThrowIfCancellationRequested();
+                    token.ThrowIfCancellationRequested();
 
                     // The next run is recomputed on each pass, so setting changes apply without a
                     // restart.
@@ -358,7 +361,7 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
 
                             Thread.Sleep(500);
 
-                            ts.Token.ThrowIfCancellationRequested();
+                            token.ThrowIfCancellationRequested();
 
                             diff = utcNow.Subtract(next);
 

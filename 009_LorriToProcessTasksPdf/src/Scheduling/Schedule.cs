@@ -233,12 +233,15 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
         {
             TraceLogger.Debug("Scheduler running");
 
+            // Keep the token this loop was started with, so a later restart does not hand it a fresh one.
+            CancellationToken token = ts.Token;
+
             DateTime lastEventStatus = DateTime.MinValue;
             while (true)
             {
                 try
                 {
-                    ts.Token.ThrowIfCancellationRequested();
+                    token.ThrowIfCancellationRequested();
 
                     DateTime next = GetNextRunTime();
                     DateTime now = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, TimeZoneInfo.FindSystemTimeZoneById(Timezone.TimeZoneId));
@@ -262,7 +265,7 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
                         {
                             now = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, TimeZoneInfo.FindSystemTimeZoneById(Timezone.TimeZoneId));
                             Thread.Sleep(500);
-                            ts.Token.ThrowIfCancellationRequested();
+                            token.ThrowIfCancellationRequested();
                             diff = now.Subtract(next);
                         } while ((int)Math.Floor(diff.TotalMinutes) == 0);
                     }
