@@ -26,12 +26,15 @@ namespace LorriTo.Process.Tasks.Pdf.UI
 
         public void Clear()
         {
+            var removed = this.pnlListItems.Controls.Cast<Control>().ToList();
             this.pnlListItems.Controls.Clear();
+            foreach (var c in removed)
+                c.Dispose();
         }
 
         public void SetConnection(Connectivity e, Connectivity d, PdfServiceClient s, FileCabinet src, FileCabinet dest, List<CrossFieldMapping> mappings, string storedialogid = null)
         {
-            this.pnlListItems.Controls.Clear();
+            this.Clear();
 
             this.connection = e;
             this.client = s;
