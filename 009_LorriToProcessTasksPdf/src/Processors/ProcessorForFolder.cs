@@ -369,7 +369,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
                                                             // skipped below. With protection on, up to 5
                                                             // candidates are tried, with a 5 second wait after
                                                             // each miss, so about 25 seconds at most.
-                                                            if (lockResult.Success||!target.FileName.EnableOverwriteProtection)
+                                                            if (lockResult.Success||!(target.FileName?.EnableOverwriteProtection ?? false))
                                                             {
                                                                 //destination name resolved - exit
                                                                 break;
@@ -967,7 +967,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
                 while (true)
                 {
                     // With overwrite protection off, the clashing name is returned unchanged.
-                    if (!target.FileName.EnableOverwriteProtection)
+                    if (!(target.FileName?.EnableOverwriteProtection ?? false))
                     {
                         break;
                     }
@@ -1067,7 +1067,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
                         // With overwrite protection on, writing to an existing file is refused:
                         // the name lock and the unique-name step are expected to prevent this, so
                         // a hit indicates a concurrent writer. With it off, the file is replaced.
-                        if (indexsavedestination.Exists && target.FileName.EnableOverwriteProtection)
+                        if (indexsavedestination.Exists && (target.FileName?.EnableOverwriteProtection ?? false))
                         {
                             //consistency check - no race condition or colliison allowed
                             throw new Exception($"Index file already exists for docid {doc.Id}. File name collision (possible race condition): {indexsavedestination.FullName}");
@@ -1090,7 +1090,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
                     }
 
                     var savedestination = target.SplitPDFToPages ? destination.AddPageNumber(pageidx) : destination;
-                    if (savedestination.Exists && target.FileName.EnableOverwriteProtection)
+                    if (savedestination.Exists && (target.FileName?.EnableOverwriteProtection ?? false))
                     {
                         //consistency check - no race condition or colliison allowed
                         throw new Exception($"File already exists for docid {doc.Id}. File name collision (possible race condition): {savedestination.FullName}");
