@@ -286,9 +286,8 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Query
                             while (this.HasMore)
                             {
                                 DeserializedHttpResponse<DocumentsQueryResult> resp = await this.current.GetDocumentsQueryResultFromNextRelationAsync();
-                                // A failed response that carries no Exception leaves current
-                                // unchanged. HasMore then stays true and the same request is sent
-                                // again.
+                                // A failed response throws, with or without an Exception of its
+                                // own, so the same request is never sent again.
                                 if (resp.IsSuccessStatusCode)
                                 {
                                     DocumentsQueryResult nextresult = resp.Content;
@@ -301,6 +300,10 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Query
                                 else if (resp.Exception != null)
                                 {
                                     throw resp.Exception;
+                                }
+                                else
+                                {
+                                    throw new ApiException("Unable to retrieve results. statuscode: [" + resp.StatusCode.ToString() + "]");
                                 }
                             }
                         }
