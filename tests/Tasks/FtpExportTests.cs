@@ -75,6 +75,9 @@ namespace Tests.Tasks
                 // A second run keeps the text document that is not split under its own name.
                 Assert.Equal(new[] { "00000003-[1].csv.pgp", "00000003-[1].txt.pgp", "00000003-[2].csv.pgp", "00000003-[2].txt.pgp" },
                     run().Where(f => f.StartsWith("00000003")).ToArray());
+                // A target without file-name settings exports under the plain document id.
+                target.FileName = null;
+                Assert.Contains("00000003.txt.pgp", run());
             }
         }
     }
