@@ -1,104 +1,63 @@
 using System;
 using System.Runtime.Serialization;
-using PrisaTor.DocuWare.Api.Organizations.FileCabinets;
-using PrisaTor.DocuWare.Api.Organizations.FileCabinets.Metadata;
+using System.Xml.Serialization;
 using LorriTo.Process.Tasks.Pdf.Concrete;
 
 namespace LorriTo.Process.Tasks.Pdf
 {
-    #region FieldStampValue
-
+    /// <summary>
+    /// Each concrete stamp value must be listed for both the XML and the data contract serializers,
+    /// or a derived instance cannot be saved or loaded.
+    /// </summary>
     [Serializable]
     [DataContract]
-    public class FieldStampValue : StampValue
+    [XmlInclude(typeof(BatesStampValue))]
+    [XmlInclude(typeof(FieldStampValue))]
+    [XmlInclude(typeof(FixedStampValue))]
+    [XmlInclude(typeof(PredefinedStampValue))]
+    [KnownType(typeof(BatesStampValue))]
+    [KnownType(typeof(FieldStampValue))]
+    [KnownType(typeof(FixedStampValue))]
+    [KnownType(typeof(PredefinedStampValue))]
+    public abstract class StampValue
     {
+        public abstract string GetStampValue();
+
+        #region Constructors
         /// <summary>
-        /// By default a field stamp shows name and value joined by "=", so it reads as a
-        /// name-and-value pair.
+        /// ValueType is not serialized, so each subclass's constructor must set it again on load.
         /// </summary>
-        public FieldStampValue()
-            : base(StampValueDataType.FieldValue)
+        public StampValue()
         {
-            this.IncludeFieldName = true;
-            this.ValueSeparator = "=";
+            ValueType = StampValueDataType.None;
         }
-
-        #region Members
-
-        [DataMember]
-        public string FieldDbName { get; set; }
-
-        [DataMember]
-        public bool IncludeFieldName { get; set; }
-
-        [DataMember]
-        public string ValueSeparator { get; set; }
+        internal StampValue(StampValueDataType valuetype) : this()
+        {
+            ValueType = valuetype;
+        }
 
         #endregion
 
-        /// <summary>
-        /// The field's label part of the stamp: the name and separator, or nothing.
-        /// </summary>
-        public override string GetStampValue()
-        {
-            return this.IncludeFieldName ? this.FieldDbName + this.ValueSeparator : string.Empty;
-        }
-    }
-
-    #endregion
-
-    #region FixedStampValue
-
-    [Serializable]
-    [DataContract]
-    public class FixedStampValue : StampValue
-    {
-        public FixedStampValue()
-            : base(StampValueDataType.FixedEntry)
-        {
-            // Starts as an empty string so GetStampValue returns "" rather than null for an unset
-            // stamp.
-            this.Value = string.Empty;
-        }
-
-        #region Members
+        #region Exposed Properties
 
         [DataMember]
-        public string Value { get; set; }
-
-        #endregion
-
-        #region Methods
+        public int Priority
+        {
+            get;
+            set;
+        }
 
         /// <summary>
-        /// Returns the fixed text exactly as it was configured.
+        /// This is set only through the internal constructor and never comes from the stored
+        /// settings.
         /// </summary>
-        public override string GetStampValue()
+        [IgnoreDataMember]
+        [XmlIgnore]
+        public StampValueDataType ValueType
         {
-            return this.Value;
+            get;
+            private set;
         }
-
         #endregion
     }
-
-    #endregion
-
-    #region PredefinedStampValue
-
-    [Serializable]
-    [DataContract]
-    public class PredefinedStampValue : StampValue
-    {
-        public PredefinedStampValue()
-            : base(StampValueDataType.PredefinedEntry)
-        {
-        }
-
-        public override string GetStampValue()
-        {
-            return string.Empty;
-        }
-    }
-
-    #endregion
 }

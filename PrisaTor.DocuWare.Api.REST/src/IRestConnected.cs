@@ -1,17 +1,30 @@
-using System;
-using System.Net.Http;
+using DocuWare.Platform.ServerClient;
 
 namespace PrisaTor.DocuWare.Api.REST
 {
     /// <summary>
-    /// Supplies the endpoint and HTTP client; Claim returns a scope to dispose.
+    /// Contract for objects that hold a platform ServiceConnection and UserInfo. The basket
+    /// receives one as its agent.
     /// </summary>
-    internal interface IRestConnected
-	{
-		Uri GetEndPoint();
-		HttpClient GetClient();
-		IDisposable Claim();
+    public interface IRestConnected
+    {
+        /// <summary>
+        /// Store the connection locally, instead of having to create it each time
+        /// </summary>
+        ServiceConnection ServiceConnection
+        {
+            get;
+            set;
+        }
 
+        /// <summary>
+        /// Store the user locally, instead of having to get the user each time
+        /// </summary>
+        UserInfo UserInfo
+        {
+            get;
+            set;
+        }
 
-	}
-}
+    }//cls
+}//ns
