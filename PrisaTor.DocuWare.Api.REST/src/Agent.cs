@@ -184,24 +184,21 @@ namespace PrisaTor.DocuWare.Api.REST
                     Organization org = ServiceConnection.Organizations.FirstOrDefault();
                     if (org == null)
                     { throw new ApiException("No organizations provided"); }//end if 
-                    var userinfo = await org.GetUserInfoFromUserInfoRelationAsync();
-                    UserInfo = userinfo;
+                    UserInfo = await org.GetUserInfoFromUserInfoRelationAsync();
                     // The user is replaced by its self relation so later callers see the full user
                     // record rather than the reduced one from the user info.
-                    var access = await UserInfo.User.GetUserFromSelfRelationAsync();
-                    UserInfo.User = access;
+                    UserInfo.User = await UserInfo.User.GetUserFromSelfRelationAsync();
                     var authedUser = new authenticateduser(credentials, this);
                     CurrentUser = authedUser;
                     // Set only after the user info loads, so a failure above leaves IsConnected
                     // false.
                     IsConnected = true;
-                    var newConnectResult = new AuthenticatedEventArgs
+                    return new AuthenticatedEventArgs
                     {
                         AuthenticatedAs = authedUser,
                         IsAuthenticated = true,
                         ResultText = "Logged into DocuWare",
                     };//eof result 
-                    return newConnectResult;
                 });//eof return 
 
             }
@@ -347,8 +344,7 @@ namespace PrisaTor.DocuWare.Api.REST
 
                         if (result.IsSuccessStatusCode)
                         {
-                            var neworg = new organization(result.Content, this);
-                            return neworg;
+                            return new organization(result.Content, this);
                         }//end if 
                         else
                         {

@@ -194,7 +194,7 @@ namespace PrisaTor.DocuWare.Api.REST
                     {
 
                         this.Information("Calling GetBasketsAsync()");
-                        var cabs = new List<IBasket>();
+                        var baskets = new List<IBasket>();
                         this.Information("Check if loaded: " + IsLoaded.ToString());
                         if (IsLoaded)
                         {
@@ -213,7 +213,7 @@ namespace PrisaTor.DocuWare.Api.REST
                                 foreach (var fc in items)
                                 {
                                     this.Information("Adding basket: " + fc.Name + " {" + fc.Id + "} to list");
-                                    cabs.Add(new basket(fc, this.Agent));
+                                    baskets.Add(new basket(fc, this.Agent));
                                 }
                             }
                             else if (res.Exception != null)
@@ -222,7 +222,7 @@ namespace PrisaTor.DocuWare.Api.REST
                             }
                         }
                         this.Information("Returning list of baskets");
-                        return cabs;
+                        return baskets;
                     });
                 }
                 catch (AggregateException ex)
@@ -248,7 +248,7 @@ namespace PrisaTor.DocuWare.Api.REST
                     return await Task.Run(async () =>
                     {
                         this.Information("Calling GetBasketAsync(string)");
-                        IBasket cab = null;
+                        IBasket found = null;
                         this.Information("Check if loaded: " + this.IsLoaded.ToString());
                         if (this.IsLoaded)
                         {
@@ -265,7 +265,7 @@ namespace PrisaTor.DocuWare.Api.REST
                                 if (item != null)
                                 {
                                     this.Information("Assigning basket " + item.Name + " {" + item.Id + "}");
-                                    cab = new basket(item, this.Agent);
+                                    found = new basket(item, this.Agent);
                                 }
                             }
                             else if (res.Exception != null)
@@ -275,7 +275,7 @@ namespace PrisaTor.DocuWare.Api.REST
 
                         }
                         this.Information("Returning basket");
-                        return cab;
+                        return found;
                     });
                 }
                 catch (AggregateException ex)

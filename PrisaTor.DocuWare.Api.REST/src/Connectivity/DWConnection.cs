@@ -154,13 +154,13 @@ namespace PrisaTor.DocuWare.Api.REST.Connectivity
                 CachedCabinets.Clear();
 
                 // Credentials is set only by the constructor that takes credentials.
-                var serviceUri = Credentials.Host;
+                var host = Credentials.Host;
                 var credential = Credentials.Credential;
 
                 // The agent always connects with its proxy disabled.
                 this.Agent.Proxy.IsEnabled = false;
 
-                var eventargs = this.Agent.Connect(serviceUri, credential);
+                var eventargs = this.Agent.Connect(host, credential);
                 // A failed authentication reports the server's result text. A missing connection
                 // or current user is reported separately.
                 if (!eventargs.IsAuthenticated)

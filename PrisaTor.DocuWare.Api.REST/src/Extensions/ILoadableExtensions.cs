@@ -128,9 +128,8 @@ namespace PrisaTor.DocuWare.Api.REST.Extensions
                 await task;
                 if (task.Status == TaskStatus.RanToCompletion)
                 {
-                    // The cast is to the type the task already yields, so it passes the result
-                    // through unchanged. A null result skips loading and is returned as null.
-                    var loadable = task.Result as IQueryResult;
+                    // A null result skips loading and is returned as null.
+                    var loadable = task.Result;
                     if (loadable != null)
                     {
                         await loadable.LoadSelfAsync();
@@ -153,7 +152,7 @@ namespace PrisaTor.DocuWare.Api.REST.Extensions
                 await task;
                 if (task.Status == TaskStatus.RanToCompletion)
                 {
-                    var loadable = task.Result as IDocument;
+                    var loadable = task.Result;
                     if (loadable != null)
                     {
                         await loadable.LoadSelfAsync();
@@ -175,7 +174,7 @@ namespace PrisaTor.DocuWare.Api.REST.Extensions
                 await task;
                 if (task.Status == TaskStatus.RanToCompletion)
                 {
-                    var loadable = task.Result as ISection;
+                    var loadable = task.Result;
                     if (loadable != null)
                     {
                         await loadable.LoadSelfAsync();
@@ -198,7 +197,7 @@ namespace PrisaTor.DocuWare.Api.REST.Extensions
                 await task;
                 if (task.Status == TaskStatus.RanToCompletion)
                 {
-                    var loadable = task.Result as IPage;
+                    var loadable = task.Result;
                     if (loadable != null)
                     {
                         await loadable.LoadSelfAsync();
@@ -220,7 +219,7 @@ namespace PrisaTor.DocuWare.Api.REST.Extensions
                 await task;
                 if (task.Status == TaskStatus.RanToCompletion)
                 {
-                    var loadable = task.Result as IDialog;
+                    var loadable = task.Result;
                     if (loadable != null)
                     {
                         await loadable.LoadSelfAsync();
@@ -242,7 +241,7 @@ namespace PrisaTor.DocuWare.Api.REST.Extensions
                 await task;
                 if (task.Status == TaskStatus.RanToCompletion)
                 {
-                    var loadable = task.Result as IStoreDialog;
+                    var loadable = task.Result;
                     if (loadable != null)
                     {
                         await loadable.LoadSelfAsync();

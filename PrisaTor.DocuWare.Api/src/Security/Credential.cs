@@ -47,10 +47,10 @@ namespace PrisaTor.DocuWare.Api.Security
 		/// </summary>
 		/// <param name="username"></param>
 		/// <param name="password"></param>
-		/// <param name="authenticaitontype"></param>
+		/// <param name="authenticationtype"></param>
 		/// <param name="domain"></param>
-		public Credential( String username, String password, AuthenticationType authenticaitontype, String domain )
-			: this( username, password, authenticaitontype )
+		public Credential( String username, String password, AuthenticationType authenticationtype, String domain )
+			: this( username, password, authenticationtype )
 		{
 			// The domain is set after the base checks have passed.
 			Domain = domain;

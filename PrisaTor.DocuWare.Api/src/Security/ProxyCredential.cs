@@ -25,8 +25,7 @@ namespace PrisaTor.DocuWare.Api.Security
 		public ProxyCredential( string username, string password, string domain )
 		{
 			// Username, password and domain are wrapped as network credentials for the proxy.
-			NetworkCredential n = new NetworkCredential( username, password, domain );
-			Credentials = n;
+			Credentials = new NetworkCredential( username, password, domain );
 		}
 
 		/// <summary>
@@ -37,8 +36,7 @@ namespace PrisaTor.DocuWare.Api.Security
 		public ProxyCredential( string username, string password )
 		{
 			// No domain is given, so the proxy sees only username and password.
-			NetworkCredential n = new NetworkCredential( username, password );
-			Credentials = n;
+			Credentials = new NetworkCredential( username, password );
 		}
 
 		/// <summary>

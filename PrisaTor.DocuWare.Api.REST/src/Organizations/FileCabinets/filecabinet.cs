@@ -767,7 +767,7 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets
         {
             try
             {
-                bool res = _dwcab.PostToBatchUpdateRelationForBatchUpdateIndexFieldsResultAsync(request.ToBatchUpdateProcess()).GetAwaiter().GetResult().IsSuccessStatusCode;
+                _dwcab.PostToBatchUpdateRelationForBatchUpdateIndexFieldsResultAsync(request.ToBatchUpdateProcess()).GetAwaiter().GetResult();
 
 
             }

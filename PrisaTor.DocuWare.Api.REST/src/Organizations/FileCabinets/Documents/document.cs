@@ -103,10 +103,10 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Documents
             {
                 if (this.Document != null)
                 {
-                    var ret = this.Document[dbfieldname];
-                    if (ret != null)
+                    var dwfield = this.Document[dbfieldname];
+                    if (dwfield != null)
                     {
-                        return new indexfield(ret);
+                        return new indexfield(dwfield);
                     }
 
                     throw new IndexOutOfRangeException("Field not found");
@@ -121,12 +121,12 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Documents
             {
                 if (this.Document != null)
                 {
-                    var ret = this.Document[dbfieldname];
-                    if (ret != null)
+                    var dwfield = this.Document[dbfieldname];
+                    if (dwfield != null)
                     {
                         // Only the value is copied. The field's null flag and item type are left
                         // unchanged.
-                        ret.Item = value.Value;
+                        dwfield.Item = value.Value;
                     }
                     else
                     {
@@ -491,8 +491,7 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Documents
                         // Let's check if we current have all the revelevant relation links if not, load full document data
                         if (string.IsNullOrWhiteSpace(this.Document.SelfRelationLink))
                         {
-                            var get = await this.Document.GetDocumentFromSelfRelationAsync();
-                            this.Document = get;
+                            this.Document = await this.Document.GetDocumentFromSelfRelationAsync();
                         }
 
                         await this.Document.DeleteSelfRelationAsync();
@@ -522,8 +521,7 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Documents
                     // Let's check if we current have all the revelevant relation links if not, load full document data
                     if (string.IsNullOrWhiteSpace(this.Document.FileDownloadRelationLink))
                     {
-                        var get = await this.Document.GetDocumentFromSelfRelationAsync();
-                        this.Document = get;
+                        this.Document = await this.Document.GetDocumentFromSelfRelationAsync();
                     }
 
                     // We will first try to download the document in the speciified filetype
@@ -653,8 +651,7 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Documents
                     // Let's check if we current have all the revelevant relation links if not, load full document data
                     if (string.IsNullOrWhiteSpace(this.Document.SectionsRelationLink))
                     {
-                        var get = await this.Document.GetDocumentFromSelfRelationAsync();
-                        this.Document = get;
+                        this.Document = await this.Document.GetDocumentFromSelfRelationAsync();
                     }
 
                     // We will first try to download the document in the speciified filetype
@@ -679,10 +676,9 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Documents
                         // ApiException from the outer catch.
                         if (string.IsNullOrWhiteSpace(this.Document.Sections[sectionidx].FileDownloadRelationLink))
                         {
-                            var get = await this.Document.Sections[sectionidx].GetSectionFromSelfRelationAsync();
                             // The fully loaded section replaces the partial one in the document's
                             // list, so later calls reuse its download link.
-                            this.Document.Sections[sectionidx] = get;
+                            this.Document.Sections[sectionidx] = await this.Document.Sections[sectionidx].GetSectionFromSelfRelationAsync();
                         }
 
                         this.Information("GetSectionDownload() posting to file download relation...");

@@ -65,19 +65,19 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Documents
                     {
                         // Only the server response status decides success; the stream is used only
                         // on success.
-                        ds.Http.DeserializedHttpResponse<io.Stream> t =
+                        ds.Http.DeserializedHttpResponse<io.Stream> response =
                             await Page.GetStreamFromThumbnailRelationAsync();
-                        if (t.IsSuccessStatusCode)
+                        if (response.IsSuccessStatusCode)
                         {
-                            return Image.FromStream(t.Content);
+                            return Image.FromStream(response.Content);
                         }
                         else
                         {
                             // A transport exception is reported in preference to the bare status
                             // code, since it carries more detail.
-                            if (t.Exception!=null)
-                                throw new ApiException(t.Exception.Message);
-                            throw new ApiException(t.StatusCode.ToString());
+                            if (response.Exception!=null)
+                                throw new ApiException(response.Exception.Message);
+                            throw new ApiException(response.StatusCode.ToString());
                         }
                     }
                     else
@@ -124,18 +124,18 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Documents
                     {
                         // With annotations true (the default) the annotated variant is fetched,
                         // otherwise the plain image; both are the low quality rendering.
-                        ds.Http.DeserializedHttpResponse<io.Stream> t = 
+                        ds.Http.DeserializedHttpResponse<io.Stream> response = 
                             withannotations ? await Page.GetStreamFromLowQualityImageWithAnnotationRelationAsync() :
                             await Page.GetStreamFromLowQualityImageRelationAsync();
-                        if (t.IsSuccessStatusCode)
+                        if (response.IsSuccessStatusCode)
                         {
-                            return Image.FromStream(t.Content);
+                            return Image.FromStream(response.Content);
                         }
                         else
                         {
-                            if (t.Exception != null)
-                                throw new ApiException(t.Exception.Message);
-                            throw new ApiException(t.StatusCode.ToString());
+                            if (response.Exception != null)
+                                throw new ApiException(response.Exception.Message);
+                            throw new ApiException(response.StatusCode.ToString());
                         }
                     }
                     else

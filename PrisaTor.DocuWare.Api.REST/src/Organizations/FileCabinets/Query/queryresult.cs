@@ -66,9 +66,9 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Query
                 List<IDocument> items = new List<IDocument>();
                 if (dwresult != null)
                 {
-                    foreach (Document rdit in dwresult.Items)
+                    foreach (Document dwdoc in dwresult.Items)
                     {
-                        items.Add(new document(rdit,cabinet,Agent));
+                        items.Add(new document(dwdoc,cabinet,Agent));
                     }
                 }
                 return items;
@@ -80,10 +80,10 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Query
             {
                 if (dwresult != null)
                 {
-                    var rthis = dwresult.Items.FirstOrDefault(m => m.Id == id);
-                    if (rthis != null)
+                    var founddoc = dwresult.Items.FirstOrDefault(m => m.Id == id);
+                    if (founddoc != null)
                     {
-                        return new document(rthis, cabinet, Agent);
+                        return new document(founddoc, cabinet, Agent);
                     }
                 }
                 return null;
@@ -140,7 +140,7 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Query
         }
         public DataTable ToDataTable(IDialog resultdialog)
         {
-            DataTable rthis = new DataTable();
+            DataTable table = new DataTable();
             try
             {
                 if (resultdialog != null)
@@ -154,7 +154,7 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Query
 
                     // DWDOCID is always the first column and is hidden. It carries the document id
                     // so a row can be matched back to its document.
-                    rthis.Columns.Add(new DataColumn("DWDOCID", typeof(int))
+                    table.Columns.Add(new DataColumn("DWDOCID", typeof(int))
                     {                        
                         ColumnMapping = MappingType.Hidden
                     });
@@ -164,11 +164,11 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Query
                         // A dialog field named DWDOCID is skipped because that column already
                         // exists, and adding it again would make DataTable throw for a duplicate
                         // column name.
-                        bool realblefield = !field.DbName.Equals("DWDOCID", StringComparison.OrdinalIgnoreCase);
+                        bool addcolumn = !field.DbName.Equals("DWDOCID", StringComparison.OrdinalIgnoreCase);
 
-                        if (realblefield)
+                        if (addcolumn)
                         {
-                            Type whatsthis = typeof(string);
+                            Type columntype = typeof(string);
 
                             switch (field.FieldType)
                             {
@@ -176,14 +176,14 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Query
                                 case FieldType.DateTime:
                                     // Date and DateTime fields get DateTime columns. Every other
                                     // field type is stored as text.
-                                    whatsthis = typeof(DateTime);
+                                    columntype = typeof(DateTime);
                                     break;
                                 default:
-                                    whatsthis = typeof(string);
+                                    columntype = typeof(string);
                                     break;
                             }
 
-                            rthis.Columns.Add(new DataColumn(field.DbName, whatsthis)
+                            table.Columns.Add(new DataColumn(field.DbName, columntype)
                             {
                                 Caption = field.DisplayName,
                                 ColumnMapping = field.Visible ? MappingType.Element : MappingType.Hidden
@@ -195,7 +195,7 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Query
                     // page even after current has moved.
                     foreach (Document document in dwresult.Items)
                     {
-                        DataRow NewRow = rthis.NewRow();
+                        DataRow NewRow = table.NewRow();
                         NewRow["DWDOCID"] = document.Id;
 
                         if (document.Fields != null)
@@ -206,7 +206,7 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Query
                                 {
                                     // Index fields that are not shown in the dialog are dropped,
                                     // which keeps the table to the dialog's layout.
-                                    if (rthis.Columns.Contains(field.FieldName))
+                                    if (table.Columns.Contains(field.FieldName))
                                     {
                                         if (!field.IsNull)
                                         {
@@ -236,7 +236,7 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Query
                                 }
                             }
                         }
-                        rthis.Rows.Add(NewRow);
+                        table.Rows.Add(NewRow);
                     }
                 }
                 
@@ -252,7 +252,7 @@ namespace PrisaTor.DocuWare.Api.REST.Organizations.FileCabinets.Query
                 // so far, which may be a table with no rows.
                 Error(e);
             }
-            return rthis;
+            return table;
         }
         public async Task<DataTable> ToDataTableAsync(IDialog resultdialog)
         {
