@@ -268,8 +268,7 @@ namespace LorriTo.Process.Tasks.Pdf
                         // connection in the process and not only this one.
                         System.Net.ServicePointManager.SecurityProtocol = this.SecurityProtocol.Value;
                     }
-                    var agent = new PrisaTor.DocuWare.Api.REST.Agent();
-                    Agent = agent;
+                    Agent = new PrisaTor.DocuWare.Api.REST.Agent();
 
                     if (Agent == null)
                     {

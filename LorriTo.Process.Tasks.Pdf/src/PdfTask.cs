@@ -34,7 +34,7 @@ namespace LorriTo.Process.Tasks.Pdf
 
         #endregion
 
-        private CancellationTokenSource internaltoken;
+        private CancellationTokenSource internalTokenSource;
         private CancellationToken externaltoken;
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace LorriTo.Process.Tasks.Pdf
             Id = Guid.NewGuid().ToString();
             // There is one source per instance and it is never replaced. After Cancel or Dispose,
             // every later run of this instance starts with a cancelled token.
-            internaltoken = new CancellationTokenSource();
+            internalTokenSource = new CancellationTokenSource();
             this.Configuration = e;
 
             // One log file per job, named after the job name passed through MakeValidFileName. It
@@ -205,7 +205,7 @@ namespace LorriTo.Process.Tasks.Pdf
 
                             // Both tokens go to the processor, so either the caller's token or
                             // Cancel() can stop the run.
-                            var Processor = ProcessorFactory.GetProcessor(connections, Configuration, externaltoken, internaltoken.Token);
+                            var Processor = ProcessorFactory.GetProcessor(connections, Configuration, externaltoken, internalTokenSource.Token);
                             Processor.Log += wlog;
                             Processor.Progress += new ProgressDelegate(SendProgress);
 
@@ -275,7 +275,7 @@ namespace LorriTo.Process.Tasks.Pdf
                                     }
                                 }
 
-                                Connectivity sourcecab = null;
+                                Connectivity sourceConnection = null;
 
                                 // The source connection is picked by ConnectionId. File cabinet
                                 // targets use their own SourceConnectionId; folder, FTP and URL
@@ -283,20 +283,20 @@ namespace LorriTo.Process.Tasks.Pdf
                                 switch (Configuration.Target.TargetDefined)
                                 {
                                     case TargetType.Folder:
-                                        sourcecab = connections.FirstOrDefault(m => m.ConnectionId == Configuration.ConnectionId);
+                                        sourceConnection = connections.FirstOrDefault(m => m.ConnectionId == Configuration.ConnectionId);
                                         break;
 
                                     case TargetType.FileCabinet:
-                                        sourcecab = connections.FirstOrDefault(m => m.ConnectionId == ((FileCabinetTarget)Configuration.Target).SourceConnectionId);
+                                        sourceConnection = connections.FirstOrDefault(m => m.ConnectionId == ((FileCabinetTarget)Configuration.Target).SourceConnectionId);
                                         break;
 
                                     case TargetType.Ftp:
                                     case TargetType.CreateURL:
-                                        sourcecab = connections.FirstOrDefault(m => m.ConnectionId == Configuration.ConnectionId);
+                                        sourceConnection = connections.FirstOrDefault(m => m.ConnectionId == Configuration.ConnectionId);
                                         break;
                                 }
 
-                                sourcecab.Connect();
+                                sourceConnection.Connect();
 
                                 TraceLogger.Debug($"{DateTime.Now:MM/dd/yyy hh:mmtt zz} - Reconnect for AgentException finished.");
 
@@ -377,12 +377,12 @@ namespace LorriTo.Process.Tasks.Pdf
         {
             try
             {
-                if (internaltoken != null)
+                if (internalTokenSource != null)
                 {
                     // Only the internal source is cancelled; the caller's token is left to its
                     // owner. Exceptions from registered callbacks come out of Cancel and are
                     // logged here, not rethrown.
-                    internaltoken.Cancel();
+                    internalTokenSource.Cancel();
                 }
             }
             catch (Exception ex)
@@ -432,9 +432,9 @@ namespace LorriTo.Process.Tasks.Pdf
             // wlog.
             if (disposing)
             {
-                if (internaltoken != null)
+                if (internalTokenSource != null)
                 {
-                    internaltoken.Cancel();
+                    internalTokenSource.Cancel();
                 }
 
                 if (Log != null)

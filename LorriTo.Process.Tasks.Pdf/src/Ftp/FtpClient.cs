@@ -135,7 +135,7 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
                             results.FileName = string.Format("{0}-[{1}]", filepath, ++increment);
 
                             //Check for File Existance
-                            bool filepathfailed = false;
+                            bool namefree = false;
                             if (!UsedNames.Contains(results.FileName + docnum + pagenum + "." + extension))
                             {
                                 FtpWebRequest filepathrequest = CreateNewConnection(results.FileName + docnum + pagenum + "." + extension, WebRequestMethods.Ftp.GetDateTimestamp);
@@ -145,15 +145,15 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
                                 }
                                 catch
                                 {
-                                    filepathfailed = true;
+                                    namefree = true;
                                 }
                             }
-                            if (filepathfailed)
+                            if (namefree)
                             {
                                 if (indexext == null)
                                     break;
                                 else
-                                    filepathfailed = false;
+                                    namefree = false;
 
                                 if (!UsedNames.Contains(results.FileName + docnum + pagenum + "." + indexext))
                                 {
@@ -164,11 +164,11 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
                                     }
                                     catch
                                     {
-                                        filepathfailed = true;
+                                        namefree = true;
                                     }
                                 }
 
-                                if (filepathfailed)
+                                if (namefree)
                                     break;
                             }
 
@@ -216,7 +216,7 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
                 try
                 {
                     byte[] bytes = new byte[4097];
-                    int bytesRead = (int)0;
+                    int bytesRead = 0;
                     int length = (int)docstream.Length;
 
                     FtpWebRequest newconn = CreateNewConnection(filepath, WebRequestMethods.Ftp.UploadFile);
@@ -228,7 +228,7 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
                         {
                             while (length > 0)
                             {
-                                bytesRead = (int)docstream.Read(bytes, 0, bytes.Length);
+                                bytesRead = docstream.Read(bytes, 0, bytes.Length);
                                 strm.Write(bytes, 0, bytesRead);
                                 length -= bytesRead;
 

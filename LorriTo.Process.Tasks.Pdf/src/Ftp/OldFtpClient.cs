@@ -19,7 +19,7 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
 		public event ProgressEventHandler Progress;
 
 		private System.Net.FtpClient.FtpClient _client = null;
-        private SynchronizationContext syncroot;
+        private SynchronizationContext syncContext;
         private OldFtpSourceItem _srcitem;
         private OldFtpConnection _connection;
 
@@ -51,8 +51,8 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
 		[XmlIgnoreAttribute]
 		public SynchronizationContext SynchronizingContext
 		{
-			get { return syncroot; }
-			set { syncroot = value; }
+			get { return syncContext; }
+			set { syncContext = value; }
 		}
 
 		public OldFtpSourceItem Sourcefile
@@ -123,10 +123,10 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
 					}
 				}
 			}
-            catch(System.Net.FtpClient.FtpException a)
+            catch(System.Net.FtpClient.FtpException ftpex)
             {
                 status.Success = false;
-                status.StatusMessage = a.Message;
+                status.StatusMessage = ftpex.Message;
             }
 			catch (Exception ex)
 			{
@@ -139,9 +139,7 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
 
         public OldFtpStatus GetDirectoryList()
         {
-            OldFtpStatus returnStatus = new OldFtpStatus() { Success = false };
-
-            return returnStatus;
+            return new OldFtpStatus() { Success = false };
         }
 
         public OldFtpStatus UploadFile()
@@ -166,7 +164,7 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
                                 int postfix = 1;
                                 while (true)
                                 {
-                                    if (this.FileExists().Success)
+                                    if (this.CheckUploadNameFree().Success)
                                     {
                                         break;
                                     }
@@ -177,7 +175,7 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
                             }
                             else
                             {
-                                OldFtpStatus statusResult = this.FileExists();
+                                OldFtpStatus statusResult = this.CheckUploadNameFree();
                                 if (!statusResult.Success)
                                     return statusResult;
                             }
@@ -233,7 +231,7 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
                                 int postfix = 1;
                                 while (true)
                                 {
-                                    if (this.FileExists().Success)
+                                    if (this.CheckUploadNameFree().Success)
                                     {
                                         break;
                                     }
@@ -244,10 +242,10 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
                             }
                             else
                             {
-                                OldFtpStatus statusResult = this.FileExists();
+                                OldFtpStatus statusResult = this.CheckUploadNameFree();
                                 if (!statusResult.Success)
                                 {
-                                    syncroot.Post(new SendOrPostCallback(OnProgress), statusResult);
+                                    syncContext.Post(new SendOrPostCallback(OnProgress), statusResult);
                                     return statusResult;
                                 }
                             }
@@ -292,7 +290,7 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
 			return returnStatus;
 		}
 
-		internal OldFtpStatus FileExists()
+		internal OldFtpStatus CheckUploadNameFree()
 		{
 			OldFtpStatus results = new OldFtpStatus() { Success= false, StatusMessage = "File already exists" };
 

@@ -41,28 +41,28 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
                     ConnectionInfo conn_info = null;
 
                     Regex reg = new Regex(@"([a-zA-Z]+:\/\/)?([^:]+):?(\d*)");
-                    string res1 = "";
-                    string res2 = "";
-                    int res2num = 0;
+                    string host = "";
+                    string porttext = "";
+                    int port = 0;
 
 
                     if(reg.IsMatch(connection.Uri))
                     {
                         Match m = reg.Match(connection.Uri);
-                        res1 = m.Groups[2].Value;
-                        res2 = m.Groups[3].Value;
+                        host = m.Groups[2].Value;
+                        porttext = m.Groups[3].Value;
                     }
 
 
-                    if (int.TryParse(res2,out res2num))
+                    if (int.TryParse(porttext,out port))
                     {
-                        conn_info = new ConnectionInfo(res1, res2num
+                        conn_info = new ConnectionInfo(host, port
                             , connection.UserName
                             , new PasswordAuthenticationMethod(connection.UserName, connection.Password?.GetDecryptedValue()));
                     }
                     else
                     {
-                        conn_info = new ConnectionInfo(res1
+                        conn_info = new ConnectionInfo(host
                             , connection.UserName
                             , new PasswordAuthenticationMethod(connection.UserName, connection.Password?.GetDecryptedValue()));
                     }
@@ -115,28 +115,28 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
                 {
                     int increment = 0;
                     DateTime start = DateTime.Now;
-                    TimeSpan dif = new TimeSpan(0, 0, 15);
+                    TimeSpan timeout = new TimeSpan(0, 0, 15);
                     lock (lockobj)
                     {
                         while (true)
                         {
                             results.FileName = string.Format("{0}-[{1}]", filepath, ++increment);
 
-                            string newstring = DirectoryPath + "/" + results.FileName + docnum + pagenum + "." + extension;
+                            string candidatepath = DirectoryPath + "/" + results.FileName + docnum + pagenum + "." + extension;
                             
                             //Check for File Existance
-                            if (!UsedNames.Contains(newstring) && !ftpConnection.Exists(newstring))
+                            if (!UsedNames.Contains(candidatepath) && !ftpConnection.Exists(candidatepath))
                             {
-                                newstring = DirectoryPath + "/" + results.FileName + docnum + pagenum + "." + indexext;
+                                candidatepath = DirectoryPath + "/" + results.FileName + docnum + pagenum + "." + indexext;
                                 
-                                if (indexext == null || !UsedNames.Contains(newstring) && !ftpConnection.Exists(newstring))
+                                if (indexext == null || !UsedNames.Contains(candidatepath) && !ftpConnection.Exists(candidatepath))
                                     break;
                             }
                             
-                            if (dif.Ticks<(DateTime.Now-start).Ticks)
+                            if (timeout.Ticks<(DateTime.Now-start).Ticks)
                             {
                                 throw new TimeoutException(String.Format("Message from {0}.{1} : Operation exceeded timeout of {2} ms", nameof(SshFtpClient), nameof(CheckFileNameUniquenessAsync)
-                                    , dif.TotalMilliseconds));
+                                    , timeout.TotalMilliseconds));
                             }
                             
 
@@ -211,7 +211,7 @@ namespace LorriTo.Process.Tasks.Pdf.Ftp
 
         public async Task<FtpResults> DeleteIncompleteDocumentAsync(string filepath)
         {
-            #region funline
+            #region Delete incomplete document
 
             return await Task<FtpResults>.Factory.StartNew(() =>
             {

@@ -191,12 +191,11 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
                                                     {
                                                         foreach (var m in target.FieldMappings)
                                                         {
-                                                            FieldExportMap fem = new FieldExportMap
+                                                            map.Add(new FieldExportMap
                                                             {
                                                                 SourceField = m.SourceField,
                                                                 DestinationField = m.DestinationField
-                                                            };
-                                                            map.Add(fem);
+                                                            });
                                                         }
                                                     }
                                                     StoreParameter sp = new StoreParameter(r, map, internaltoken, (e) => Status(e), target.ExportWithAnnotations, target.ConvertToPDF);
@@ -495,10 +494,10 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
                                         TraceLogger.Debug($"{DateTime.Now.ToString("MM/dd/yyy h:mmtt")}, ACTION, Attempting to get next result block");
                                         results = await results.GetNextAsync();
                                     }
-                                    catch (ApiException rgce)
+                                    catch (ApiException apiex)
                                     {
-                                        Log?.Invoke($"{DateTime.Now.ToString("MM/dd/yyy h:mmtt")}, ERROR, {rgce.Message}");
-                                        TraceLogger.Error(rgce);
+                                        Log?.Invoke($"{DateTime.Now.ToString("MM/dd/yyy h:mmtt")}, ERROR, {apiex.Message}");
+                                        TraceLogger.Error(apiex);
                                         resultblockfailures++;
                                         if (resultblockfailures > 5)
                                         {
@@ -508,11 +507,11 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
                                         }
                                         continue;
                                     }
-                                    catch (Exception rgceb)
+                                    catch (Exception blockex)
                                     {
-                                        Log?.Invoke($"{DateTime.Now.ToString("MM/dd/yyy h:mmtt")}, ERROR, {rgceb.Message}");
-                                        TraceLogger.Error(rgceb);
-                                        throw rgceb;
+                                        Log?.Invoke($"{DateTime.Now.ToString("MM/dd/yyy h:mmtt")}, ERROR, {blockex.Message}");
+                                        TraceLogger.Error(blockex);
+                                        throw blockex;
                                     }
                                     // Reached only after a successful fetch, which leaves the
                                     // retry loop with results pointing at the new block.

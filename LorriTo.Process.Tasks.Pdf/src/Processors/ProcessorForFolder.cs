@@ -445,9 +445,9 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
                                                     // field with the configured DbName. The following
                                                     // assignment then throws, and the row is handled as
                                                     // a failure.
-                                                    var sindex = (document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).Fields.FirstOrDefault(m => m.DbName == Configuration.Target.SourceUpdate.Field.DbName);
-                                                    sindex.Value = Configuration.Target.SourceUpdate.SuccessValue;
-                                                    await (document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).UpdateIndexFieldsAsync(new List<PrisaTor.DocuWare.Api.Organizations.FileCabinets.Metadata.IIndexField>() { sindex });
+                                                    var successField = (document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).Fields.FirstOrDefault(m => m.DbName == Configuration.Target.SourceUpdate.Field.DbName);
+                                                    successField.Value = Configuration.Target.SourceUpdate.SuccessValue;
+                                                    await (document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).UpdateIndexFieldsAsync(new List<PrisaTor.DocuWare.Api.Organizations.FileCabinets.Metadata.IIndexField>() { successField });
                                                     Log?.Invoke($"{DateTime.Now.ToString("MM/dd/yyy h:mmtt")} [{taskIdGen()}], ACTION, Updated [{(document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).Id}] index data with success value [{Configuration.Target.SourceUpdate.SuccessValue}] for [{Configuration.Name}]");
                                                 }
                                                 #endregion
@@ -507,9 +507,9 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
                                                     // failure.
                                                     if ((document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument) != null && Configuration?.Target?.SourceUpdate != null && Configuration.Target.SourceUpdate.Mode != UpdateMode.Never && Configuration.Target.SourceUpdate.Field != null && (Configuration.Target.SourceUpdate.Mode == UpdateMode.OnFailure || Configuration.Target.SourceUpdate.Mode == UpdateMode.OnSuccessOrFailure))
                                                     {
-                                                        var findex = (document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).Fields.FirstOrDefault(m => m.DbName == Configuration.Target.SourceUpdate.Field.DbName);
-                                                        findex.Value = Configuration.Target.SourceUpdate.FailureValue;
-                                                        await (document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).UpdateIndexFieldsAsync(new List<PrisaTor.DocuWare.Api.Organizations.FileCabinets.Metadata.IIndexField>() { findex });
+                                                        var failureField = (document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).Fields.FirstOrDefault(m => m.DbName == Configuration.Target.SourceUpdate.Field.DbName);
+                                                        failureField.Value = Configuration.Target.SourceUpdate.FailureValue;
+                                                        await (document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).UpdateIndexFieldsAsync(new List<PrisaTor.DocuWare.Api.Organizations.FileCabinets.Metadata.IIndexField>() { failureField });
                                                         Log?.Invoke($"{DateTime.Now.ToString("MM/dd/yyy h:mmtt")} [{taskIdGen()}], ACTION, Updated [{(document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).Id}] index data with fail value [{Configuration.Target.SourceUpdate.FailureValue}] for [{Configuration.Name}]");
                                                     }
                                                 }
@@ -535,9 +535,9 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
                                                 {
                                                     if ((document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument) != null && Configuration?.Target?.SourceUpdate != null && Configuration.Target.SourceUpdate.Mode != UpdateMode.Never && Configuration.Target.SourceUpdate.Field != null && (Configuration.Target.SourceUpdate.Mode == UpdateMode.OnFailure || Configuration.Target.SourceUpdate.Mode == UpdateMode.OnSuccessOrFailure))
                                                     {
-                                                        var findex = (document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).Fields.FirstOrDefault(m => m.DbName == Configuration.Target.SourceUpdate.Field.DbName);
-                                                        findex.Value = Configuration.Target.SourceUpdate.FailureValue;
-                                                        await (document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).UpdateIndexFieldsAsync(new List<PrisaTor.DocuWare.Api.Organizations.FileCabinets.Metadata.IIndexField>() { findex });
+                                                        var failureField = (document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).Fields.FirstOrDefault(m => m.DbName == Configuration.Target.SourceUpdate.Field.DbName);
+                                                        failureField.Value = Configuration.Target.SourceUpdate.FailureValue;
+                                                        await (document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).UpdateIndexFieldsAsync(new List<PrisaTor.DocuWare.Api.Organizations.FileCabinets.Metadata.IIndexField>() { failureField });
                                                         Log?.Invoke($"{DateTime.Now.ToString("MM/dd/yyy h:mmtt")} [{taskIdGen()}], ACTION, Updated [{(document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).Id}] index data with fail value [{Configuration.Target.SourceUpdate.FailureValue}] for [{Configuration.Name}]");
                                                     }
                                                 }
@@ -565,9 +565,9 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
                                                 {
                                                     if ((document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument) != null && Configuration?.Target?.SourceUpdate != null && Configuration.Target.SourceUpdate.Mode != UpdateMode.Never && Configuration.Target.SourceUpdate.Field != null && (Configuration.Target.SourceUpdate.Mode == UpdateMode.OnFailure || Configuration.Target.SourceUpdate.Mode == UpdateMode.OnSuccessOrFailure))
                                                     {
-                                                        var findex = (document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).Fields.FirstOrDefault(m => m.DbName == Configuration.Target.SourceUpdate.Field.DbName);
-                                                        findex.Value = Configuration.Target.SourceUpdate.FailureValue;
-                                                        await (document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).UpdateIndexFieldsAsync(new List<PrisaTor.DocuWare.Api.Organizations.FileCabinets.Metadata.IIndexField>() { findex});
+                                                        var failureField = (document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).Fields.FirstOrDefault(m => m.DbName == Configuration.Target.SourceUpdate.Field.DbName);
+                                                        failureField.Value = Configuration.Target.SourceUpdate.FailureValue;
+                                                        await (document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).UpdateIndexFieldsAsync(new List<PrisaTor.DocuWare.Api.Organizations.FileCabinets.Metadata.IIndexField>() { failureField});
                                                         Log?.Invoke($"{DateTime.Now.ToString("MM/dd/yyy h:mmtt")} [{taskIdGen()}], ACTION, Updated [{(document as PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument).Id}] index data with fail value [{Configuration.Target.SourceUpdate.FailureValue}] for [{Configuration.Name}]");
                                                     }                                  
                                                 }
@@ -1019,10 +1019,10 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
         void SaveDocToFile(PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.IDocument doc, PrisaTor.DocuWare.Api.Organizations.FileCabinets.Documents.FileDownloadResult result, FileInfo destination, FileInfo indexdestination, Func<string> taskIdGen)
         {
 
-            var accessable = false;
+            var pdfLoadFailed = false;
             // The engine is disposed after the last page has been written, so a split PDF stays
             // loaded during the whole page loop.
-            using (var pipe = new LorriTo.Process.Tasks.Pdf.Rendering.PdfEngine.PdfImageEngine())
+            using (var engine = new LorriTo.Process.Tasks.Pdf.Rendering.PdfEngine.PdfImageEngine())
             {
                 if (result.ContentType.Equals("application/pdf", StringComparison.OrdinalIgnoreCase))
                 {
@@ -1030,20 +1030,20 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
                     {
                         // The split path has no fallback. A PDF the engine cannot load for
                         // splitting fails the whole document.
-                        pipe.LoadPdfFromBufferForSplitting(result.Contents);
+                        engine.LoadPdfFromBufferForSplitting(result.Contents);
                     }
                     else
                     {
                         try
                         {
-                            pipe.LoadPdfFromBuffer(result.Contents);
+                            engine.LoadPdfFromBuffer(result.Contents);
                         }
                         catch (Exception)
                         {
 
                             // If the engine cannot load the PDF, the downloaded bytes are written
                             // unchanged further down instead of failing.
-                            accessable = true;
+                            pdfLoadFailed = true;
                         }
                     }
                 }
@@ -1101,13 +1101,13 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
                         {
                             // This uses the same page path as savedestination, so the existence
                             // check above covers the file that is written here.
-                            pipe.SavePdfPageToFiles(pageidx, destination.AddPageNumber(pageidx).FullName);
+                            engine.SavePdfPageToFiles(pageidx, destination.AddPageNumber(pageidx).FullName);
                         }
                         else
                         {
-                            if (!accessable)
+                            if (!pdfLoadFailed)
                             {
-                                pipe.SavePdfToFile(savedestination.FullName);
+                                engine.SavePdfToFile(savedestination.FullName);
                             }
                             else
                             {
@@ -1123,7 +1123,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 
                     }
                     else
-                    {//Doesn't use the pipe
+                    {//Doesn't use the engine
                         using (var fs = savedestination.Create())
                         {
                             // Non-PDF content is written up to ContentLength, cast to int, rather
@@ -1146,7 +1146,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 
                     Log?.Invoke($"{DateTime.Now.ToString("MM/dd/yyy h:mmtt")} [{taskIdGen()}], OUTPUT, Image file written for {doc.Id.ToString()} at: {savedestination.FullName}");
                 }
-                while (target.SplitPDFToPages && pageidx < pipe.GetPageCount(true));
+                while (target.SplitPDFToPages && pageidx < engine.GetPageCount(true));
             }
         }
         #endregion

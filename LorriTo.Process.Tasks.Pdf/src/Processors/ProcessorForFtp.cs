@@ -246,10 +246,9 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 														string filename = null;
 														string filenameidx = null;
 														string pgpext = target.EncryptWithPGP ? target.PGPExtension : "";
-														// Despite its name, locked marks a failed row. It is
-														// set after a release and tells the finally to
-														// delete the partly uploaded remote files.
-														bool locked = false;
+														// rowFailed is set after a release and tells the
+														// finally to delete the partly uploaded remote files.
+														bool rowFailed = false;
 														object operationexception = null;
 														int exceptiontype = 0;
 
@@ -258,7 +257,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 															try
 															{
 
-																// The document is locked for 20 seconds before
+																// The document is rowFailed for 20 seconds before
 																// download. Every exit path below tries to release
 																// the lock; a LockException is only logged, and no
 																// failure value is written for it.
@@ -342,7 +341,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 																// that the delete does not run against the row's own
 																// lock.
 																doc.LockDocument(doc.CreateLockRelease());
-																locked = false;
+																rowFailed = false;
 
 																if (target.DeleteAfterExport)
 																{
@@ -372,7 +371,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 																// Partial remote files are removed, and the
 																// cancellation is rethrown so that the row task ends
 																// as cancelled.
-																locked = true;
+																rowFailed = true;
 																TraceLogger.Debug(cex.Message);
 																throw cex;
 															}
@@ -404,7 +403,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 																		doc.LockDocument(doc.CreateLockRelease());
 																	}
 																	catch { }
-																	locked = true;
+																	rowFailed = true;
 																	// After running out of memory, a collection is
 																	// forced so the next row has a chance to fit.
 																	GC.Collect();
@@ -417,7 +416,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 																		doc.LockDocument(doc.CreateLockRelease());
 																	}
 																	catch { }
-																	locked = true;
+																	rowFailed = true;
 																	TraceLogger.Error(pdfex);
 																	break;
 																case 3:
@@ -427,7 +426,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 																		doc.LockDocument(doc.CreateLockRelease());
 																	}
 																	catch { }
-																	locked = true;
+																	rowFailed = true;
 																	TraceLogger.Error(ex);
 																	break;
 																default: break;
@@ -466,7 +465,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 															// several sections or pages, files uploaded earlier
 															// stay on the server. Cleanup uses the names without
 															// section or page suffix.
-															if (locked)
+															if (rowFailed)
 															{
 																//exception occured remove bad file
 																if (filename != null)
@@ -739,9 +738,9 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 								internaltoken.ThrowIfCancellationRequested();
 								errortoken.ThrowIfCancellationRequested();
 							}
-							catch (System.Exception demoex)
+							catch (System.Exception retryex)
 							{
-								Log?.Invoke($"{DateTime.Now.ToString("MM/dd/yyy hh:mmtt zz")} - Continuing attempt for rest of document [{string.Format("{0} - DOCID: {1} SECTION INDEX: {2}", demoex.Message, doc.Id, sectionidx)}]");
+								Log?.Invoke($"{DateTime.Now.ToString("MM/dd/yyy hh:mmtt zz")} - Continuing attempt for rest of document [{string.Format("{0} - DOCID: {1} SECTION INDEX: {2}", retryex.Message, doc.Id, sectionidx)}]");
 							}
 						}
 						else
@@ -801,14 +800,14 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 		{
 			// The default base name is the document id padded with leading zeros to 8 characters,
 			// for example id 42 gives 00000042. Longer ids are not cut.
-			string rand = doc.Id.ToString().PadLeft(8, char.Parse("0"));
+			string basename = doc.Id.ToString().PadLeft(8, char.Parse("0"));
 			try
 			{
 				if (target.FileName != null && target.FileName.EnableCustomFileName)
 				{
 					// If custom naming fails, the error is only logged and the padded id is kept,
 					// so an export never stops here.
-					rand = target.FileName.GenerateFileName(doc.Fields, rand);
+					basename = target.FileName.GenerateFileName(doc.Fields, basename);
 				}
 			}
 			catch (System.Exception ex)
@@ -818,14 +817,14 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 
 			FtpResults results = new FtpResults
 			{
-				FileName = rand
+				FileName = basename
 			};
 
 			//if they have turned this feature on then we will compare the file name for uniqueness
 			if (target.FileName != null && target.FileName.EnableOverwriteProtection)
 			{
-				TraceLogger.Debug($"{DateTime.Now.ToString("MM/dd/yyy hh:mmtt zz")} - FTP checking docid [{doc.Id}] filename [{rand}] uniqueness for [{Configuration.Name}]");
-				if (Log != null) { Log?.Invoke($"{DateTime.Now.ToString("MM/dd/yyy hh:mmtt zz")}, ACTION, FTP checking docid [{doc.Id}] filename [{rand}] uniqueness for [{Configuration.Name}]"); }
+				TraceLogger.Debug($"{DateTime.Now.ToString("MM/dd/yyy hh:mmtt zz")} - FTP checking docid [{doc.Id}] filename [{basename}] uniqueness for [{Configuration.Name}]");
+				if (Log != null) { Log?.Invoke($"{DateTime.Now.ToString("MM/dd/yyy hh:mmtt zz")}, ACTION, FTP checking docid [{doc.Id}] filename [{basename}] uniqueness for [{Configuration.Name}]"); }
 
 
 				// The check looks for the name the file will really have on the server, including
@@ -835,7 +834,7 @@ namespace LorriTo.Process.Tasks.Pdf.Processors
 				string sectionextension = (target.SplitClippedToDocs && doc.Sections.Count > 1) ? string.Format("_doc{0}", sectionnum) : "";
 				string pageextension = (target.SplitPDFToPages && contenttype.Equals("application/pdf", StringComparison.OrdinalIgnoreCase) ? "_pg1" : "");
 				string outputindex = target?.OutPutIndexFile?.Enabled == true ? outputindexextension : null;
-				results = await ftpClient.CheckFileNameUniquenessAsync(rand, extension, sectionextension, pageextension, outputindex,
+				results = await ftpClient.CheckFileNameUniquenessAsync(basename, extension, sectionextension, pageextension, outputindex,
 					new List<CancellationToken>
 					{
 					externaltoken,

@@ -214,19 +214,19 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
 
                     DateTime next = GetNextRunTime();
 
-                    DateTime utcNow = DateTime.UtcNow;
-                    utcNow = TimeZoneInfo.ConvertTimeFromUtc(utcNow, TimeZoneInfo.FindSystemTimeZoneById(Timezone.TimeZoneId));
+                    DateTime now = DateTime.UtcNow;
+                    now = TimeZoneInfo.ConvertTimeFromUtc(now, TimeZoneInfo.FindSystemTimeZoneById(Timezone.TimeZoneId));
 
-                    TimeSpan diff = utcNow.Subtract(next);
-                    diff = utcNow.Subtract(next);
+                    TimeSpan diff = now.Subtract(next);
+                    diff = now.Subtract(next);
 
                     if ((int)Math.Floor(diff.TotalMinutes) == 0)
                     {
-                        TraceLogger.Information("Schedule triggered at " + utcNow.ToString());
+                        TraceLogger.Information("Schedule triggered at " + now.ToString());
 
                         if (OnScheduleTriggered != null)
                         {
-                            OnScheduleTriggered(new ScheduleTriggeredEventArgs(this, TaskId, utcNow));
+                            OnScheduleTriggered(new ScheduleTriggeredEventArgs(this, TaskId, now));
                             
                             if (IsRecurring && OnScheduleStatusUpdate != null)
                                 OnScheduleStatusUpdate(new ScheduleStatusEventArgs(this, TaskId, NextScheduledRun(1)));
@@ -240,14 +240,14 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
                         do
                         {
                             // Waiting out the minute keeps one slot from firing twice.
-                            utcNow = DateTime.UtcNow;
-                            utcNow = TimeZoneInfo.ConvertTimeFromUtc(utcNow, TimeZoneInfo.FindSystemTimeZoneById(Timezone.TimeZoneId));
+                            now = DateTime.UtcNow;
+                            now = TimeZoneInfo.ConvertTimeFromUtc(now, TimeZoneInfo.FindSystemTimeZoneById(Timezone.TimeZoneId));
 
                             Thread.Sleep(500);
 
                             token.ThrowIfCancellationRequested();
 
-                            diff = utcNow.Subtract(next);
+                            diff = now.Subtract(next);
 
                         } while ((int)Math.Floor(diff.TotalMinutes) == 0);
                     }
@@ -255,8 +255,7 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
                     if (OnScheduleStatusUpdate != null)
                     {
                         // Status updates are limited to one every 30 seconds on the local clock.
-                        TimeSpan tsDiff = DateTime.Now.Subtract(lastEventStatus);
-                        if (tsDiff.TotalSeconds > 30)
+                        if (DateTime.Now.Subtract(lastEventStatus).TotalSeconds > 30)
                         {
                             next = GetNextRunTime();
                             OnScheduleStatusUpdate(new ScheduleStatusEventArgs(this, TaskId, next));

@@ -489,17 +489,17 @@ namespace LorriTo.Process.Tasks.Pdf.Service.Workflow
 				else
 				{
 					// lets make sure our name is unique
-					var substrName = c.Name;
+					var baseName = c.Name;
 					Int32 cnt = 0;
-					Connectivity test = null;
+					Connectivity sameNameConnection = null;
 					do
 					{
-						test = (from m in this.configs.Connections where m.Name.Equals(c.Name, StringComparison.OrdinalIgnoreCase) select m).FirstOrDefault();
-						if (test == null)
+						sameNameConnection = (from m in this.configs.Connections where m.Name.Equals(c.Name, StringComparison.OrdinalIgnoreCase) select m).FirstOrDefault();
+						if (sameNameConnection == null)
 							break;
-						c.Name = substrName + "[" + (++cnt) + "]";
+						c.Name = baseName + "[" + (++cnt) + "]";
 					}
-					while (test != null);
+					while (sameNameConnection != null);
 
 					this.configs.Connections.Add(c);
 
@@ -883,13 +883,13 @@ namespace LorriTo.Process.Tasks.Pdf.Service.Workflow
 						// afterwards so the same configuration object can be queued and run again.
 						if (!deq.IsCanceled)
 						{
-							CancellationTokenSource ctsx = new CancellationTokenSource();
+							CancellationTokenSource runTokenSource = new CancellationTokenSource();
 
 						
 							PdfTask tsk = new PdfTask(deq);
 							tsk.OnProgress += this.SendProgress;
 
-							ProcessingTask p = new ProcessingTask(tsk, ctsx);
+							ProcessingTask p = new ProcessingTask(tsk, runTokenSource);
 							lock (this.Locker)
 							{
 								// Added before ExecuteTaskAsync starts, so the completion callback
@@ -941,7 +941,7 @@ namespace LorriTo.Process.Tasks.Pdf.Service.Workflow
 								{
 									TraceLogger.Error(ex);
 								}
-							}, ctsx.Token, this.configs.Connections);
+							}, runTokenSource.Token, this.configs.Connections);
 
 							// add our running task
 							tsk.RunningTask = task;
