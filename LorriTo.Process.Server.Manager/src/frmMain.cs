@@ -411,10 +411,10 @@ namespace LorriTo.Process.Server.Manager
                         }
                     }
 
-                    var connect = Client.GetConnectionIds();
-                    if (connect != null)
+                    var connectionids = Client.GetConnectionIds();
+                    if (connectionids != null)
                     {
-                        foreach(var id in connect)
+                        foreach(var id in connectionids)
                         {
                             var tmp = Client.GetConnection(id);
                             if (tmp != null)

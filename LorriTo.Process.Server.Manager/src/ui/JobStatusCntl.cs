@@ -54,10 +54,10 @@ namespace LorriTo.Process.Server.Manager.ui
                 // With a null configuration the designer defaults stay in place.
                 if (Configuration != null)
                 {
-                    lblJobDescriptionTitle.Text = ((ITaskConfiguration)Configuration).Name;
+                    lblJobDescriptionTitle.Text = Configuration.Name;
                     // The title label uses AutoEllipsis and may be cut off, so the tooltip shows
                     // the full name.
-                    toolTip1.SetToolTip(lblJobDescriptionTitle, ((ITaskConfiguration)Configuration).Name);
+                    toolTip1.SetToolTip(lblJobDescriptionTitle, Configuration.Name);
                     var date = Configuration.Scheduled.GetNextRunTime();
                     // The abbreviation is looked up for the run date itself, not for the current
                     // time.
@@ -89,7 +89,7 @@ namespace LorriTo.Process.Server.Manager.ui
                 }
                 // Updates for other tasks are ignored, so one broadcast can be sent to every tile.
                 // A null Configuration throws here and is only logged.
-                if (e.TaskId == ((ITaskConfiguration)Configuration).Id)
+                if (e.TaskId == Configuration.Id)
                 {
                     lblScheduledTime.Text = string.Format("Next scheduled run: {0} {1}"
                         , e.NextRunAt, Configuration.Scheduled.Timezone.GetAbbrevTzName(e.NextRunAt));

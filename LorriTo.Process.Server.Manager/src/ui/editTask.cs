@@ -44,7 +44,7 @@ namespace LorriTo.Process.Server.Manager.ui
 			client = c;
 			if (!string.IsNullOrWhiteSpace(editid))
 			{
-				CurrentConfiguration = configs.Configurations.FirstOrDefault((PdfTaskConfiguration m) => ((ITaskConfiguration)m).Id == editid);
+				CurrentConfiguration = configs.Configurations.FirstOrDefault((PdfTaskConfiguration m) => m.Id == editid);
 			}
 			if (CurrentConfiguration == null)
 			{
@@ -52,7 +52,7 @@ namespace LorriTo.Process.Server.Manager.ui
 			}
 		}
 
-		private void TargetPanel(PanelPosition e)
+		private void ShowPanel(PanelPosition e)
 		{
 			switch (e)
 			{
@@ -160,8 +160,8 @@ namespace LorriTo.Process.Server.Manager.ui
 				}
 				// The default name counts existing configurations, so with 3 it becomes
 				// "CONFIGURATION [3]".
-				tbConfigDisplayName.Text = (string.IsNullOrWhiteSpace(((ITaskConfiguration)CurrentConfiguration).Name) ? ("CONFIGURATION [" + configs.Configurations.Count + "]") : ((ITaskConfiguration)CurrentConfiguration).Name);
-				TargetPanel(PanelPosition.Connection);
+				tbConfigDisplayName.Text = (string.IsNullOrWhiteSpace(CurrentConfiguration.Name) ? ("CONFIGURATION [" + configs.Configurations.Count + "]") : CurrentConfiguration.Name);
+				ShowPanel(PanelPosition.Connection);
 			}
 			catch (Exception ex)
 			{
@@ -175,10 +175,9 @@ namespace LorriTo.Process.Server.Manager.ui
 			{
 				e.Cancel = true;
 				string key = e.SelectedItem.Key;
-				string text = key;
-				if (text != null)
+				if (key != null)
 				{
-					switch (text)
+					switch (key)
 					{
 					case "Cancel":
 						base.DialogResult = DialogResult.Cancel;
@@ -191,11 +190,11 @@ namespace LorriTo.Process.Server.Manager.ui
 							// Saving the edits before leaving lets SetTarget or SetSchedule
 							// restore them when the panel is shown again.
 							CurrentConfiguration.Target = targetControl1.CurrentTarget;
-							TargetPanel(PanelPosition.Connection);
+							ShowPanel(PanelPosition.Connection);
 							return;
 						case PanelPosition.Schedule:
 							CurrentConfiguration.Scheduled = schedulerControl1.CurrentSchedule;
-							TargetPanel(PanelPosition.Target);
+							ShowPanel(PanelPosition.Target);
 							return;
 						}
 						break;
@@ -214,7 +213,7 @@ namespace LorriTo.Process.Server.Manager.ui
 								break;
 							}
 							CurrentConnection = connectivity;
-							((ITaskConfiguration)CurrentConfiguration).Name = tbConfigDisplayName.Text;
+							CurrentConfiguration.Name = tbConfigDisplayName.Text;
 							CurrentConfiguration.ConnectionId = CurrentConnection.ConnectionId;
 							// Name and ConnectionId are already written even when the connection
 							// is not validated; the dialog just stays on this panel.
@@ -225,7 +224,7 @@ namespace LorriTo.Process.Server.Manager.ui
 							else
 							{
 								lblInvalidConnection.Visible = false;
-								TargetPanel(PanelPosition.Target);
+								ShowPanel(PanelPosition.Target);
 							}
 							break;
 						}
@@ -248,7 +247,7 @@ namespace LorriTo.Process.Server.Manager.ui
 									return;
 								}
 							}
-							TargetPanel(PanelPosition.Schedule);
+							ShowPanel(PanelPosition.Schedule);
 							return;
 						}
 						break;
@@ -259,7 +258,7 @@ namespace LorriTo.Process.Server.Manager.ui
 						CurrentConfiguration.ConnectionId = CurrentConnection.ConnectionId;
 						CurrentConfiguration.Target = targetControl1.CurrentTarget;
 						CurrentConfiguration.Scheduled = schedulerControl1.CurrentSchedule;
-						((ITaskConfiguration)CurrentConfiguration).IsEnabled = schedulerControl1.CurrentSchedule.Enabled;
+						CurrentConfiguration.IsEnabled = schedulerControl1.CurrentSchedule.Enabled;
 						base.DialogResult = DialogResult.OK;
 						Close();
 						return;
@@ -275,7 +274,7 @@ namespace LorriTo.Process.Server.Manager.ui
 
 		/// <summary>
 		/// SelectionChangeCommitted fires only on user changes, so the selection made in Load
-		/// enables Next through TargetPanel instead.
+		/// enables Next through ShowPanel instead.
 		/// </summary>
 		private void cmbConnections_SelectionChangeCommitted(object sender, EventArgs e)
 		{

@@ -69,7 +69,7 @@ namespace LorriTo.Process.Tasks.Pdf.UI
             if (!string.IsNullOrWhiteSpace(storedialogid))
             {
                 // With a saved dialog id, the Apply handler runs here so StoreDialog holds the
-                // restored selection without a click. It must follow the selection at 232. If
+                // restored selection without a click. It must follow the selection above. If
                 // nothing is selected, the cast leaves StoreDialog null.
                 this.btnApply_Click(this.btnApply, System.EventArgs.Empty);
             }

@@ -218,7 +218,7 @@ namespace LorriTo.Process.Tasks.Pdf.UI
         private void rb_CheckedChanged(object sender, EventArgs e)
         {
             RadioButton s = sender as RadioButton;
-            if (sender as RadioButton == rbMinutely)
+            if (s == rbMinutely)
             {
                 pnlMinutely.Dock = DockStyle.Fill;
                 pnlMinutely.BringToFront();

@@ -219,10 +219,10 @@ namespace LorriTo.Process.Tasks.Pdf.UI
                                 {
                                     // Prefill matches by DbName and takes the first condition and
                                     // the first sort found.
-                                    var exists = this.LoadedQuery.Conditions.FirstOrDefault(m => m.DbName == field.DbName);
+                                    var savedcondition = this.LoadedQuery.Conditions.FirstOrDefault(m => m.DbName == field.DbName);
                                     var sort = this.LoadedQuery.Sorting.FirstOrDefault(m => m.FieldDbName == field.DbName);
-                                    if (exists != null)
-                                        this.AddField(field, true, exists.Value, sort == null ? SortDirection.None : sort.SortDirection);
+                                    if (savedcondition != null)
+                                        this.AddField(field, true, savedcondition.Value, sort == null ? SortDirection.None : sort.SortDirection);
                                     else
                                         this.AddField(field, true, sort == null ? SortDirection.None : sort.SortDirection);
                                 }

@@ -168,10 +168,10 @@ namespace LorriTo.Process.Tasks.Pdf.UI
                             {
                                 // The destination connection id is overwritten only when an item
                                 // is selected, so an empty combo keeps the previously stored id.
-                                var int_con = cmbDestinationConnection.SelectedItem as Connectivity;
-                                if(int_con != null)
+                                var destinationconnection = cmbDestinationConnection.SelectedItem as Connectivity;
+                                if(destinationconnection != null)
                                 {
-                                    filecabTarget.DestinationConnectionId = int_con.ConnectionId;    
+                                    filecabTarget.DestinationConnectionId = destinationconnection.ConnectionId;    
                                 }
 
                                 filecabTarget.DestinationFileCabinet = cmbDestinationCabinet.SelectedItem as FileCabinet;
@@ -216,10 +216,10 @@ namespace LorriTo.Process.Tasks.Pdf.UI
                             break;
                         case TargetType.Ftp:
                             {
-                                var int_con = cmbFtpServerConnection.SelectedItem as Connectivity;
-                                if (int_con != null)
+                                var serverconnection = cmbFtpServerConnection.SelectedItem as Connectivity;
+                                if (serverconnection != null)
                                 {
-                                    ftpTarget.ServerConnectionId = int_con.ConnectionId;
+                                    ftpTarget.ServerConnectionId = serverconnection.ConnectionId;
                                 }
 
                                 ftpTarget.Query = searchDialogFtp.GetQuery();
