@@ -45,10 +45,10 @@ namespace LorriTo.Process.Server.Service
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
             // Mono raises CancelKeyPress only when the console is a terminal; Ctrl+C (SIGINT) from
             // the process that started this one reaches it through Mono.Posix's UnixSignal.
-            Type signal = Type.GetType("Mono.Unix.UnixSignal, Mono.Posix, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756");
-            if (signal != null)
+            Type unixSignalType = Type.GetType("Mono.Unix.UnixSignal, Mono.Posix, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756");
+            if (unixSignalType != null)
             {
-                var sigint = (WaitHandle)Activator.CreateInstance(signal, Enum.Parse(signal.Assembly.GetType("Mono.Unix.Native.Signum"), "SIGINT"));
+                var sigint = (WaitHandle)Activator.CreateInstance(unixSignalType, Enum.Parse(unixSignalType.Assembly.GetType("Mono.Unix.Native.Signum"), "SIGINT"));
                 new Thread(() => { if (sigint.WaitOne()) stop.Set(); }) { IsBackground = true }.Start();
             }
             new Thread(() => { if (Console.ReadLine() != null) stop.Set(); }) { IsBackground = true }.Start();

@@ -48,12 +48,11 @@ namespace DocuWare.Platform.ServerClient
             DWProductTypes productType = DWProductTypes.WebClient, HttpMessageHandler httpMessageHandler = null)
         {
             var store = Store.LogOn(serviceUri, user, password, organization);
-            var org = store.Organization();
             return Task.FromResult(new ServiceConnection
             {
                 Store = store,
                 HttpClient = new HttpClient(new StoreHandler(store)) { BaseAddress = serviceUri },
-                Organizations = new[] { org }
+                Organizations = new[] { store.Organization() }
             });
         }
 

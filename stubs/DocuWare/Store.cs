@@ -210,8 +210,8 @@ namespace DocuWare.Platform.ServerClient
             var cab = Cabinet(cabinetId);
             var docs = Ids(cabinetId).Select(id => Load(cabinetId, id)).Where(d =>
             {
-                var hits = expression.Condition.Where(c => c.Value != null && c.Value.Any(v => !string.IsNullOrEmpty(v))).Select(c => Matches(d, cab, c)).ToList();
-                return hits.Count == 0 || (expression.Operation == DialogExpressionOperation.Or ? hits.Any(h => h) : hits.All(h => h));
+                var matches = expression.Condition.Where(c => c.Value != null && c.Value.Any(v => !string.IsNullOrEmpty(v))).Select(c => Matches(d, cab, c)).ToList();
+                return matches.Count == 0 || (expression.Operation == DialogExpressionOperation.Or ? matches.Any(h => h) : matches.All(h => h));
             });
             var comparer = Comparer<object>.Create(Compare);
             foreach (var s in expression.SortOrder ?? new List<SortedField>())

@@ -1,5 +1,5 @@
 // Stand-in for the System.Net.FtpClient library (not served by any registry): the members that
-// 009's OldFtpClient calls, handing the work on to FluentFTP.
+// the task library's OldFtpClient calls, handing the work on to FluentFTP.
 using System.IO;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;

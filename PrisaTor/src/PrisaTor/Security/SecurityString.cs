@@ -109,8 +109,7 @@ namespace PrisaTor.Security
                     if (!reader.IsEmptyElement)
                     {
                         reader.ReadStartElement();
-                        var c = reader.ReadContentAsString();
-                        EncryptedValue = c;
+                        EncryptedValue = reader.ReadContentAsString();
                         reader.ReadEndElement();
                     }
                     else

@@ -230,9 +230,9 @@ namespace PrisaTor.Security.Encryption
                     {
                         using (var cs = new CryptoStream(ms, RMCrypto.CreateDecryptor(bytKey, bytIV), CryptoStreamMode.Read))
                         {
-                            using (var sq = new StreamReader(cs))
+                            using (var sr = new StreamReader(cs))
                             {
-                                text = sq.ReadToEnd();
+                                text = sr.ReadToEnd();
                             }
                         }
 
