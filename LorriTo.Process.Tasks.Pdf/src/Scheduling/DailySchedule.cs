@@ -269,8 +269,10 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
                 // Instantiate a new CancellationTokenSource
                 ts = new CancellationTokenSource();
 
+                // The loop gets this start's token, so a later restart cannot hand it a fresh one.
+                CancellationToken token = ts.Token;
                 // Implement and start the new task
-                Task newTask = new Task(() => { this.Scheduling(); }, ts.Token, TaskCreationOptions.LongRunning);
+                Task newTask = new Task(() => { this.Scheduling(token); }, token, TaskCreationOptions.LongRunning);
                 newTask.Start();
             }
             catch(Exception ex)
@@ -305,12 +307,9 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
         /// Example: next 09:00 and now 09:00:40 gives 0.67, which floors to 0 and fires. Now
         /// 08:59:50 gives -0.17, which floors to -1 and does not.
         /// </summary>
-        private void Scheduling()
+        private void Scheduling(CancellationToken token)
         {
             TraceLogger.Debug("Scheduler running");
-
-            // Keep the token this loop was started with, so a later restart does not hand it a fresh one.
-            CancellationToken token = ts.Token;
 
             DateTime lastEventStatus = DateTime.MinValue;
             while (true)

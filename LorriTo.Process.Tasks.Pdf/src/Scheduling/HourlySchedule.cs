@@ -160,8 +160,10 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
                 // Instantiate a new CancellationTokenSource
                 ts = new CancellationTokenSource();
 
+                // The loop gets this start's token, so a later restart cannot hand it a fresh one.
+                CancellationToken token = ts.Token;
                 // Implement and start the new task
-                Task newTask = new Task(() => { this.Scheduling(); }, ts.Token, TaskCreationOptions.LongRunning);
+                Task newTask = new Task(() => { this.Scheduling(token); }, token, TaskCreationOptions.LongRunning);
                 newTask.Start();
             }
             catch(Exception ex)
@@ -194,12 +196,9 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
         /// Fires when 0 &lt;= now - next &lt; 1 minute, with now taken in the schedule's time zone.
         /// Polls about every 500 ms.
         /// </summary>
-        private void Scheduling()
+        private void Scheduling(CancellationToken token)
         {
             TraceLogger.Debug("Scheduler running");
-
-            // Keep the token this loop was started with, so a later restart does not hand it a fresh one.
-            CancellationToken token = ts.Token;
 
             DateTime lastEventStatus = DateTime.MinValue;
             while (true)

@@ -203,7 +203,9 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
                 TraceLogger.Debug("Start schedule called");
                 StopSchedule();
                 ts = new CancellationTokenSource();
-                Task newTask = new Task(() => { this.Scheduling(); }, ts.Token, TaskCreationOptions.LongRunning);
+                // The loop gets this start's token, so a later restart cannot hand it a fresh one.
+                CancellationToken token = ts.Token;
+                Task newTask = new Task(() => { this.Scheduling(token); }, token, TaskCreationOptions.LongRunning);
                 newTask.Start();
             }
             catch (Exception ex)
@@ -229,12 +231,9 @@ namespace LorriTo.Process.Tasks.Pdf.Scheduling
         /// Polls about every 500 ms and fires when 0 &lt;= now - next &lt; 1 minute, then waits out
         /// that minute. Status updates go out at most every 30 seconds.
         /// </summary>
-        private void Scheduling()
+        private void Scheduling(CancellationToken token)
         {
             TraceLogger.Debug("Scheduler running");
-
-            // Keep the token this loop was started with, so a later restart does not hand it a fresh one.
-            CancellationToken token = ts.Token;
 
             DateTime lastEventStatus = DateTime.MinValue;
             while (true)

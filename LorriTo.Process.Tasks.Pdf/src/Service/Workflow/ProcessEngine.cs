@@ -101,7 +101,8 @@ namespace LorriTo.Process.Tasks.Pdf.Service.Workflow
 
 				// LongRunning gives the endless polling loop its own thread instead of a pool
 				// thread.
-				this.procTask = new Task(() => { this.Processing(); }, TaskCreationOptions.LongRunning);
+				CancellationToken ct = this.ts.Token;
+				this.procTask = new Task(() => { this.Processing(ct); }, TaskCreationOptions.LongRunning);
 				this.procTask.Start();
 			}
 			catch (Exception ex)
@@ -848,9 +849,8 @@ namespace LorriTo.Process.Tasks.Pdf.Service.Workflow
 			TraceLogger.Information(ex.ToString());
 			TraceLogger.Error(ex);
 		}
-		private void Processing()
+		private void Processing(CancellationToken ct)
 		{
-			CancellationToken ct = this.ts.Token;
 			while (true)
 			{
 				try
