@@ -139,10 +139,12 @@ namespace Tests.Service
             Assert.Equal(job.Id + " License invalid", Next(status));
             client.CancelJob(job.Id);
 
+            // Errors are traced from the start, and again once debug logging is off.
+            Assert.Equal(System.Diagnostics.SourceLevels.Error, TraceLogger.ts.Switch.Level);
             client.DebugEnabled(true);
             Assert.Equal(System.Diagnostics.SourceLevels.Verbose, TraceLogger.ts.Switch.Level);
             client.DebugEnabled(false);
-            Assert.NotEqual(System.Diagnostics.SourceLevels.Verbose, TraceLogger.ts.Switch.Level);
+            Assert.Equal(System.Diagnostics.SourceLevels.Error, TraceLogger.ts.Switch.Level);
         }
 
         [Fact]

@@ -271,8 +271,10 @@ namespace Tests.UI
             // Only the service sets the extended trace source.
             Assert.Equal(SourceLevels.Verbose, TraceLogger.tsext.Switch.Level);
             f.On(() => debug.Checked = false);
-            Assert.Equal(SourceLevels.Off, TraceLogger.ts.Switch.Level);
-            Assert.NotEqual(SourceLevels.Verbose, TraceLogger.tsext.Switch.Level);
+            // Manager and service share this process here: the service, called after the
+            // manager turned its own tracing off, goes back to tracing errors.
+            Assert.Equal(SourceLevels.Error, TraceLogger.ts.Switch.Level);
+            Assert.Equal(SourceLevels.Error, TraceLogger.tsext.Switch.Level);
         }
 
         [Fact]

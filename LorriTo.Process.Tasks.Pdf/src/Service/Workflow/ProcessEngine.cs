@@ -22,7 +22,7 @@ namespace LorriTo.Process.Tasks.Pdf.Service.Workflow
 	/// </summary>
 	internal partial class ProcessEngine : IDisposable
 	{
-		private SourceLevels defaultTraceLevel;
+		private SourceLevels defaultTraceLevel = SourceLevels.Error;
 
 		private BackgroundLicenseService bls { get; set; }
 		private void StartProcessEngine()
